@@ -1,0 +1,23 @@
+using WordsBrowser.Properties;
+
+namespace WordsBrowser
+{
+    internal static class CommonResHelper
+    {
+        /// <summary>
+        /// Returns null when the resource key is missing, so callers should not assume a non-empty
+        /// caption.
+        /// </summary>
+        public static string GetCancelButtonText()
+        {
+            var rm = Resources.ResourceManager;
+            return rm.GetString("btnCancelText");
+        }
+
+        public static string GetDeleteButtonText()
+        {
+            var rm = Resources.ResourceManager;
+            return rm.GetString("btnDeleteText");
+        }
+    }
+}

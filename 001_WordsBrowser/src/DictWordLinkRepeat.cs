@@ -1,0 +1,29 @@
+using System.ComponentModel;
+
+namespace WordsBrowser
+{
+    public class DictWordLinkRepeat : DictWordLink
+    {
+        public DictWordLinkRepeat(DictWordLink dwl)
+        {
+            // Copies every property TypeDescriptor reports for the source onto this instance; a
+            // read-only property would make SetValue throw.
+            PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(dwl);
+            object value;
+            foreach (PropertyDescriptor pd in pdc)
+            {
+                value = pd.GetValue(dwl);
+                pd.SetValue(this, value);
+            }
+        }
+
+        public DictWordLinkRepeat(DictWordLink dwl, bool needSetCurDate)
+            : this(dwl)
+        {
+            // Set after the copy, so the copy never overwrites it.
+            NeedSetCurDate = needSetCurDate;
+        }
+
+        public bool NeedSetCurDate { get; set; }
+    }
+}

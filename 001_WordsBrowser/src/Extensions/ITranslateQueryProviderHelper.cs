@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using AK.Data;
+using AK.WinForms.Messages;
+using WordsBrowser.Common;
+using WordsBrowser.Data;
+using WordsBrowser.Models;
+namespace WordsBrowser.Extensions
+{
+  public static class ITranslateQueryProviderHelper
+  {
+    public static EditTranslateResult UpdateTranslate2(this ITranslateQueryProvider traslateQueryProvider,
+            IList<DictWordLink> source, IPeriodWordLinksService service, DictWordLinkCard DWLink, DictWordLinkCard InitObject)
+    {
+      EditTranslateResult resultUnit = null;
+      ObjectState state = ObjectState.Unchanged;
+
+      // An initial Id of zero means the card was never stored, so the word is added to every
+      // matching entry in its period.
+      if (InitObject.Id == 0)
+      { 
+        var helper = new AddWordsHelper(service, new TranslateStoreAdder(traslateQueryProvider,
+          DWLink.Translate, DWLink.Sentence, DWLink.SourceId));
+
+        var dwlrGroup = source.GetDictWordLinksWithSameParams(DWLink);
+        var ids = helper.AddWord(DWLink, dwlrGroup);
+
+        // Any error marks the result Unchanged, but IDs still holds whatever AddWord returned.
+        state = helper.Errors.Count > 0 ? ObjectState.Unchanged : ObjectState.Added;
+        resultUnit = new EditTranslateResult { State = state, DWLink = DWLink, Errors = helper.Errors, IDs = ids };
+      }
+      else if (traslateQueryProvider.IsWordExists(InitObject.Id, InitObject.StartDate))
+      {
+        traslateQueryProvider.Update(DWLink, DWLink.Translate, DWLink.Sentence, DWLink.SourceId);
+        state = ObjectState.Changed;
+        resultUnit = new EditTranslateResult { DWLink = DWLink, State = ObjectState.Changed, Errors = new List<System.Exception>() };
+      }
+      else // add new word to analysis but setting all other params same as org
+      {
+        var helper = new AddWordsHelper(service, new TranslateStoreAdder(traslateQueryProvider,
+         DWLink.Translate, DWLink.Sentence, DWLink.SourceId));
+        
+        var id = helper.AddWord(DWLink);
+
+        state = helper.Errors.Count > 0 ? ObjectState.Unchanged : ObjectState.Added;
+        resultUnit = new EditTranslateResult { State = state, DWLink = DWLink, Errors = helper.Errors, IDs = new List<long> { id }};
+      }
+
+      return resultUnit;
+    }
+
+    [System.Obsolete]
+    public static ObjectState UpdateTranslate(this ITranslateQueryProvider traslateQueryProvider,
+        IList<DictWordLink> source, IPeriodWordLinksService service, DictWordLinkCard DWLink, DictWordLinkCard InitObject)
+    {
+      ObjectState state = ObjectState.Unchanged;
+
+      // This version treats a null initial translation as a new word, whereas UpdateTranslate2
+      // checks for a zero ID.
+      if (InitObject.Translate == null)
+      {
+        var helper = new AddWordsHelper(service, new TranslateStoreAdder(traslateQueryProvider,
+          DWLink.Translate, DWLink.Sentence, DWLink.SourceId));
+
+        var dwlrGroup = source.GetDictWordLinksWithSameParams(DWLink);
+        helper.AddWord(DWLink, dwlrGroup);
+        if (helper.Errors.Count > 0)
+        {
+          MsgBoxHelper.MsgErr(helper.Errors, "При добавлении перевода слова");
+          state = ObjectState.Unchanged;
+        }
+        else
+        {
+          state = ObjectState.Added;
+        }
+      }
+      else
+      {
+        traslateQueryProvider.Update(DWLink, DWLink.Translate, DWLink.Sentence, DWLink.SourceId);
+        state = ObjectState.Changed;
+      }
+
+      return state;
+    }
+
+    public static void Update(this ITranslateQueryProvider repProvider, DictWordLink DWLink, string translation, string sentence, long sourceId)
+    {
+      // The repetition date is set to the current time on every update.
+      Translation dwlr = new Translation(DWLink, System.DateTime.Now)
+      {
+        ObjectState = ObjectState.Changed,
+        TranslationWord = translation,
+        Sentence = sentence,
+        SourceId = sourceId
+      };
+      repProvider.Update(dwlr);
+    }
+  }
+}

@@ -1,0 +1,22 @@
+using System.Drawing;
+using System.Windows.Forms;
+using NORNERIO.Utility;
+
+namespace WordsBrowser.Extensions
+{
+    public static class ToolStripItemHelper
+    {
+        /// <summary>
+        /// Returns null when the item has no image or the image is not a bitmap.
+        /// </summary>
+        public static Icon GetIconFromImage(this ToolStripItem tsmiImageProvider)
+        {
+            Icon icon = null;
+            var BItmImage = tsmiImageProvider.Image as Bitmap;
+            if (BItmImage != null)
+                icon = Icons.GetIconFromBitmap(BItmImage);
+
+            return icon;
+        }        
+    }
+}

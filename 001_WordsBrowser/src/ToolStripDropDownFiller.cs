@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace WordsBrowser
+{
+    /// <summary>
+    /// Appends one menu item per element to a drop-down, in order.
+    /// </summary>
+    internal class ToolStripDropDownFiller<T>
+    {
+        private readonly ToolStripMenuItemProvider<T> _menuProvider;
+
+        public ToolStripDropDownFiller(ToolStripMenuItemProvider<T> menuProvider)
+        {
+            _menuProvider = menuProvider;
+        }
+
+        /// <summary>
+        /// Existing items are kept; calling it twice duplicates entries.
+        /// </summary>
+        public void FillDropDownItems(ToolStripDropDownItem tsdd, IEnumerable<T> items)
+        {
+            ToolStripMenuItem tsmi;
+            foreach (T item in items)
+            {
+                tsmi = _menuProvider.MenuItemFiller().Invoke(item);
+                tsdd.DropDownItems.Add(tsmi);
+            }
+        }
+    }
+}
