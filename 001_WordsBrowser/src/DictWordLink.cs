@@ -1,5 +1,4 @@
 using System;
-using MonthCalendar.Extensions.Int32;
 using AK.Utility;
 using WordsBrowser.Common;
 

@@ -3,11 +3,11 @@ using System.Linq;
 using System.Windows.Forms;
 using WordsBrowser.Data;
 using WordsBrowser.Parsing;
-using NORNERIO.IO;
+using AK.IO;
 using System.Reflection;
 using WordsBrowser.Properties;
-using NORNERIO.WinForms.Utility.ControlUtils;
-using NORNERIO.WinForms.Messages;
+using AK.WinForms.Utility.ControlUtils;
+using AK.WinForms.Messages;
 
 namespace WordsBrowser
 {
@@ -27,7 +27,7 @@ namespace WordsBrowser
 			//check licence
 			if (!Settings.Default.IsLicenceAccepted)
 			{
-				string licencePath = System.IO.Path.Combine(NORNERIO.Utility.SettingsHelper.GetExePath(), "Licence-ru.rtf");
+				string licencePath = System.IO.Path.Combine(AK.Utility.SettingsHelper.GetExePath(), "Licence-ru.rtf");
 				// A missing licence file closes the app without recording acceptance, so the check
 				// runs again next start.
 				if (!System.IO.File.Exists(licencePath))
@@ -38,7 +38,7 @@ namespace WordsBrowser
 				string licText = RtfToTextConvertor.Convert(licencePath);
 				// The MD5 hash of the licence text becomes a Guid and must equal the stored
 				// fingerprint; any edit to the text stops the app.
-				Guid guid = new Guid(NORNERIO.Utility.CryptographyHelper.GetMD5HashFromString(licText));
+				Guid guid = new Guid(AK.Utility.CryptographyHelper.GetMD5HashFromString(licText));
 				if (!Settings.Default.LicenceGuid.Equals(guid))
 				{
 					MsgBoxHelper.MsgExclam("Ошибка проверки лицензии! Приложение будет закрыто.");
@@ -66,7 +66,7 @@ namespace WordsBrowser
 			// nothing skips saving.
 			if (!System.IO.File.Exists(slFile.GetFullFileName()))
 			{
-				PluginWordParsersStorage wpStorage = new PluginWordParsersStorage(NORNERIO.Utility.SettingsHelper.GetExePath());
+				PluginWordParsersStorage wpStorage = new PluginWordParsersStorage(AK.Utility.SettingsHelper.GetExePath());
 				SupportSiteLinksHelper helper = new SupportSiteLinksHelper(wpStorage.GetAllParsersNames());
 				var supportsiteLinks = helper.GetSupportSiteLinksOrdered();
 				var frm = new frmAddSiteLink(supportsiteLinks, frmAddSiteLink.Mode.AddSiteLinks);

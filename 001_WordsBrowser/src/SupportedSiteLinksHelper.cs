@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using NORNERIO.Utility;
-using NORNERIO.WinForms.Messages;
+using AK.Utility;
+using AK.WinForms.Messages;
 using WordsBrowser.Models;
 using WordsBrowser.SiteHandlers;
 

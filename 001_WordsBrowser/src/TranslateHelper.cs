@@ -56,7 +56,7 @@ namespace WordsBrowser
                     var translation = new Translation(wordLink, DateTime.Now)
                     {
                         TranslationWord = translate,
-                        ObjectState = NORNERIO.Data.ObjectState.Modified
+                        ObjectState = AK.Data.ObjectState.Added
                     };
 
                     // A failed update is recorded in Errors and the loop goes on, so one failure

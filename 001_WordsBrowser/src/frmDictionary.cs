@@ -377,6 +377,19 @@ namespace WordsBrowser
         }
 
         /// <summary>
+        /// The source narrowed to the chosen host ("Все" at index 0 keeps every host) and, when a
+        /// level other than "Все" is chosen, to the words at that level.
+        /// </summary>
+        private List<DictWordLink> GetGridFilteredSource()
+        {
+            var host = cmbHosts.SelectedIndex > 0 ? (string)cmbHosts.SelectedItem : null;
+            var level = cmbTracebleType.GetSelectedValue<short>();
+            return _source.Where(dwl => host == null || new Uri(dwl.Link).Host == host)
+                .Where(dwl => level == 0 || (short)dwl.SR == level)
+                .ToList();
+        }
+
+        /// <summary>
         /// Reloads _source for the current mode and repeat type. An unknown repeat type leaves
         /// _source as it was; an unknown mode throws.
         /// </summary>

@@ -286,9 +286,9 @@ namespace WordsBrowser
                 // The row object is renamed as well as the stored link so the grid shows the new
                 // title after Refresh without reloading the source.
                 dictWordLink.Word = f.NameText;
-                // Marking the link Modified is what makes Update and SaveChanges persist it;
+                // Marking the link Updated is what makes Update and SaveChanges persist it;
                 // setting Word alone would not be saved.
-                wl.ObjectState = ObjectState.Modified;
+                wl.ObjectState = ObjectState.Updated;
                 _service.Update(startPWL);
                 _service.SaveChanges();
                 UpdateMainGrid();

@@ -7,13 +7,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Drawing;
 
-using NORNERIO.Data;
-using NORNERIO.Utility;
-using NORNERIO.WinForms.Utility.ControlUtils;
-using NORNERIO.WinForms.Utility.Sort;
+using AK.Data;
+using AK.Utility;
+using AK.WinForms.Utility.ControlUtils;
+using AK.WinForms.Utility.Sort;
 using WordsBrowser.Common;
 using System.Threading;
-using NORNERIO.Utility.PropertyNameExtensions;
+using AK.Utility.PropertyNameExtensions;
 
 
 namespace WordsBrowser
@@ -207,10 +207,9 @@ namespace WordsBrowser
             colLnk.HeaderText = "Ссылка";
             colLnk.DataPropertyName = "Word";
             colLnk.Width = 150;
-            colLnk.VisitedLinkColor = Color.Green;
-
-
+            // Added before the colour is set: Mono's column sets it on the grid's rows as well.
             dgv.Columns.Add(colLnk);
+            colLnk.VisitedLinkColor = Color.Green;
         }
 
 

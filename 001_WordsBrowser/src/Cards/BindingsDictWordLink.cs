@@ -1,6 +1,6 @@
 using System;
-using NORNERIO.Utility.PropertyNameExtensions;
-using NORNERIO.WinForms.Utility.Bindings;
+using AK.Utility.PropertyNameExtensions;
+using AK.WinForms.Utility.Bindings;
 
 namespace WordsBrowser.Cards
 {

@@ -1,6 +1,6 @@
 using System.Collections;
-using NORNERIO.WinForms.Utility.Bindings;
-using NORNERIO.Utility.ReflectExtensions;
+using AK.WinForms.Utility.Bindings;
+using AK.Utility.ReflectExtensions;
 
 namespace WordsBrowser.Cards
 {

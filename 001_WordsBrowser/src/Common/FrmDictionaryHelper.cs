@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using WordsBrowser.Cards;
-using NORNERIO.Utility;
-using NORNERIO.Utility.ReflectExtensions;
+using AK.Utility;
+using AK.Utility.ReflectExtensions;
 using WordsBrowser.Extensions;
-using NORNERIO.WinForms.Messages;
-using NORNERIO.Data;
+using AK.WinForms.Messages;
+using AK.Data;
 
 namespace WordsBrowser.Common
 {

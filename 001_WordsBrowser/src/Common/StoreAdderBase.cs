@@ -72,7 +72,7 @@ namespace WordsBrowser.Common
             {
                 foreach (DictWordLink dwl in linkedWords)
                 {
-                    Repeat repeat = new Repeat(dwl, DateTime.Now) { ObjectState = AK.Data.ObjectState.Modified };
+                    Models.Repeat repeat = new Models.Repeat(dwl, DateTime.Now) { ObjectState = AK.Data.ObjectState.Added };
                     try
                     {
                         _repeatQueryProvider.Update(repeat);
@@ -103,7 +103,7 @@ namespace WordsBrowser.Common
                 throw new ArgumentException("ID слова, которое добавляется в отслеживаемые, должен существовать.");
             }
 
-            Repeat repeat = new Repeat(addWl, DateTime.Now) { ObjectState = AK.Data.ObjectState.Modified };
+            Models.Repeat repeat = new Models.Repeat(addWl, DateTime.Now) { ObjectState = AK.Data.ObjectState.Added };
             try
             {
                 _repeatQueryProvider.Update(repeat);
@@ -151,7 +151,7 @@ namespace WordsBrowser.Common
                         TranslationWord = _translate,
                         Sentence = _sentence,
                         SourceId = _srcId,
-                        ObjectState = AK.Data.ObjectState.Modified
+                        ObjectState = AK.Data.ObjectState.Added
                     };
                     try
                     {
@@ -179,7 +179,7 @@ namespace WordsBrowser.Common
             Translation translation = new Translation(addWl, DateTime.Now)
             {
                 TranslationWord = _translate,
-                ObjectState = AK.Data.ObjectState.Modified
+                ObjectState = AK.Data.ObjectState.Added
             };
             try
             {

@@ -1,4 +1,4 @@
-using NORNERIO.Data;
+using AK.Data;
 
 namespace WordsBrowser.Data
 {

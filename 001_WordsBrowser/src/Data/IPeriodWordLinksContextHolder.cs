@@ -1,6 +1,6 @@
 using System;
 using WordsBrowser.Models;
-using NORNERIO.Data;
+using AK.Data;
 
 namespace WordsBrowser.Data
 {

@@ -1,5 +1,5 @@
 using System;
-using NORNERIO.Data;
+using AK.Data;
 using WordsBrowser.Models;
 
 namespace WordsBrowser.Data

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using WordsBrowser.Models;
-using NORNERIO.Data;
+using AK.Data;
 
 namespace WordsBrowser.Data
 {

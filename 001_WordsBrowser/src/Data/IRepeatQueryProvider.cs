@@ -6,7 +6,7 @@ namespace WordsBrowser.Data
 {
 	public interface IRepeatQueryProvider
 	{
-		void Update(Repeat dwl);
+		void Update(Models.Repeat dwl);
 		bool IsWordExists(long Id, DateTime startDate);
 		/// <summary>
 		/// Tuples hold period start, word id, a short matching SpacedReps' underlying type, and a
@@ -24,6 +24,6 @@ namespace WordsBrowser.Data
 		/// Removes every entry for the given period start.
 		/// </summary>
 		void Delete(DateTime DateStart);
-		Repeat Get(DateTime DateStart, long id);
+		Models.Repeat Get(DateTime DateStart, long id);
 	}
 }

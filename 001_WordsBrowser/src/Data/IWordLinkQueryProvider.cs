@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NORNERIO.Data;
+using AK.Data;
 using WordsBrowser.Models;
 
 namespace WordsBrowser.Data

@@ -1,4 +1,4 @@
-using NORNERIO.IO;
+using AK.IO;
 
 namespace WordsBrowser.Data
 {

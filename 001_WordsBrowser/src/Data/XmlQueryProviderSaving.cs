@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using WordsBrowser.Extensions;
+using WordsBrowser.Common;
 using WordsBrowser.Models;
-using NORNERIO.IO;
+using AK.IO;
 using MonthCalendar.Extensions.DateRelated;
 
 namespace WordsBrowser.Data

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using AK.IO;
+using WordsBrowser.Common;
 using WordsBrowser.Models;
 using AK.Data;
 

@@ -104,6 +104,21 @@ namespace WordsBrowser.Data
       throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// Removes the first period whose start is on the same day, with all its translations.
+    /// </summary>
+    public void Delete(DateTime DateStart)
+    {
+      XmlSave(root =>
+      {
+        var xPeriod = root.GetPeriodElement(DateStart);
+        if (xPeriod == null)
+          return false;
+        xPeriod.Remove();
+        return true;
+      });
+    }
+
     public Translation Get(DateTime DateStart, long id)
     {
       XDocument xmlDocument = GetXDocument();

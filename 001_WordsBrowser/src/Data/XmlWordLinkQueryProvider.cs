@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using WordsBrowser.Common;
 using WordsBrowser.Models;
 
 namespace WordsBrowser.Data

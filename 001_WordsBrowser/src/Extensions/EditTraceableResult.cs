@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AK.Data;
 
 namespace WordsBrowser.Extensions
@@ -14,5 +15,7 @@ namespace WordsBrowser.Extensions
         /// Deleted, Modified, New, or Unchanged when tracing reported errors.
         /// </summary>
         public AK.Data.ObjectState State { get; set; }
+
+        public IEnumerable<long> IDs { get; set; }
     }
 }

@@ -6,6 +6,7 @@ using AK.Data;
 using System.Diagnostics.CodeAnalysis;
 using AK.WinForms.Messages; 
 using WordsBrowser.Common;
+using WordsBrowser.Logic;
 
 namespace WordsBrowser.Extensions
 {
@@ -38,10 +39,10 @@ namespace WordsBrowser.Extensions
 
         public static void Update(this IRepeatQueryProvider repProvider, DictWordLink DWLink)
         {
-            // The whole Repeat built from the link is sent as modified, overwriting stored values.
-            var repeat = new Repeat(DWLink)
+            // The whole Repeat built from the link is sent as changed, overwriting stored values.
+            var repeat = new Models.Repeat(DWLink)
             {
-                ObjectState = ObjectState.Modified
+                ObjectState = ObjectState.Changed
             };
             repProvider.Update(repeat);
         } 

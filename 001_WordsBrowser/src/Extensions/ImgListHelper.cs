@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WordsBrowser.Common;
 using WordsBrowser.Common.FavIco;
 using AK.WinForms.Utility.Extensions;
-using AK.Collections.Generic;
 using System.Xml.Linq;
 
 namespace WordsBrowser.Extensions

@@ -101,7 +101,7 @@ namespace WordsBrowser.Extensions
             UpdateWordLink(wlSource, wlTarget, includePropsNames);
             // Only the properties in includePropsNames are copied before marking the target
             // modified.
-            wlTarget.ObjectState = ObjectState.Modified;
+            wlTarget.ObjectState = ObjectState.Updated;
 
             service.Update(targetPerWordLink);
             service.SaveChanges();

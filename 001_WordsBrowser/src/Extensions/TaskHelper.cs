@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using NORNERIO.WinForms.Messages;
+using AK.WinForms.Messages;
 using WordsBrowser.Models;
 
 namespace WordsBrowser.Extensions

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WordsBrowser.Models;
-using WordsBrowser.SiteLinkParser;
 using System.Drawing;
 
 namespace WordsBrowser.Extensions

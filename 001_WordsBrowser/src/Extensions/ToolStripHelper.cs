@@ -6,9 +6,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WordsBrowser.Models;
-using WordsBrowser.SiteLinkParser;
 using WordsBrowser.Extensions;
-using NORNERIO.WinForms.Messages;
+using AK.WinForms.Messages;
 
 namespace WordsBrowser.Extensions
 {

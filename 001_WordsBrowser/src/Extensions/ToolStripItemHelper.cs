@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using NORNERIO.Utility;
+using AK.Utility;
 
 namespace WordsBrowser.Extensions
 {

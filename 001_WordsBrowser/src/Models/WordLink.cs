@@ -1,5 +1,4 @@
 using AK.Data;
-using MonthCalendar.Extensions.Int32;
 using AK.Utility;
 using WordsBrowser.SiteHandlers;
 using FaviconUriService;

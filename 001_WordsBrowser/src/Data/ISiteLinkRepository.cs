@@ -1,0 +1,9 @@
+using AK.Data;
+using WordsBrowser.Models;
+
+namespace WordsBrowser.Data
+{
+    internal interface ISiteLinkRepository : IRepositoryCrOneUpdOneDelMany<SiteLink>
+    {
+    }
+}

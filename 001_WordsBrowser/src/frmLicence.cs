@@ -1,0 +1,29 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace WordsBrowser
+{
+    /// <summary>
+    /// Shows the licence text; OK accepts the licence, Cancel declines it.
+    /// </summary>
+    public class frmLicence : Form
+    {
+        public frmLicence(string licencePath)
+        {
+            var rtbLicence = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true };
+            rtbLicence.LoadFile(licencePath, RichTextBoxStreamType.RichText);
+            var btnAccept = new Button { Text = "Принимаю", DialogResult = DialogResult.OK, AutoSize = true };
+            var btnDecline = new Button { Text = "Не принимаю", DialogResult = DialogResult.Cancel, AutoSize = true };
+            var pnButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+            pnButtons.Controls.AddRange(new Control[] { btnDecline, btnAccept });
+
+            Text = "Лицензионное соглашение";
+            Size = new Size(600, 500);
+            StartPosition = FormStartPosition.CenterScreen;
+            AcceptButton = btnAccept;
+            CancelButton = btnDecline;
+            Controls.Add(rtbLicence);
+            Controls.Add(pnButtons);
+        }
+    }
+}

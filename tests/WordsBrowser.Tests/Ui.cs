@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AK.IO;
+using WordsBrowser.Data;
+
+namespace WordsBrowser.Tests
+{
+    /// <summary>
+    /// Runs test bodies on a window thread, with a fresh settings folder each, and answers the
+    /// message boxes and dialogs that they open.
+    /// </summary>
+    public static class Ui
+    {
+        static Ui()
+        {
+            // The test host runs from the SDK's folder; the program finds Plugins/ and
+            // SupSiteLink.xml in its application base, so the base is set to the test folder, as if
+            // the program had been started from there.
+            var setup = (AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(AppDomain.CurrentDomain);
+            setup.ApplicationBase = Path.GetDirectoryName(typeof(Ui).Assembly.Location) + Path.DirectorySeparatorChar;
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "wbtests", "data"));
+        }
+
+        /// <summary>
+        /// The texts of the message boxes that were shown, in order.
+        /// </summary>
+        public static List<string> Messages { get; } = new List<string>();
+
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "wbtests", Guid.NewGuid().ToString()));
+                    Messages.Clear();
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    body();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+                        form.Dispose();
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (error != null)
+                throw new Exception(error.Message, error);
+        }
+
+        /// <summary>
+        /// Pumps messages until the condition holds; fails after ten seconds.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            var end = DateTime.Now.AddSeconds(10);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException("condition not met");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// While it runs, each message box is recorded and closed with the answer, and each dialog
+        /// of type T gets handle called on it.
+        /// </summary>
+        public static void WithDialogs<T>(Action<T> handle, DialogResult answer, Action action) where T : Form
+        {
+            var handled = new HashSet<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !handled.Contains(f)).ToList())
+                {
+                    var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null)
+                    {
+                        handled.Add(form);
+                        Messages.Add((string)text.GetValue(form));
+                        form.DialogResult = answer;
+                    }
+                    else if (form is T)
+                    {
+                        handled.Add(form);
+                        handle((T)form);
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        public static void WithMessages(DialogResult answer, Action action)
+        {
+            WithDialogs<Form>(f => { }, answer, action);
+        }
+
+        /// <summary>
+        /// A file in the settings folder of the running test.
+        /// </summary>
+        public static string DataFile(string name)
+        {
+            return Path.Combine(new SettingsFolderProvider().GetFolder(), name);
+        }
+
+        /// <summary>
+        /// The services and the main window, made as Program.Main makes them after the licence
+        /// check.
+        /// </summary>
+        public static WBrowser NewMainWindow(out IPeriodWordLinksService service)
+        {
+            service = new PeriodWordLinksService(new PeriodWordLinksXmlFileDataAccessFactory(new PeriodWordLinksXmlFileCreator("PeriodWordLinks.xml")));
+            var siteLinkService = new SiteLinkService(new SiteLinkXmlFileDataAccessFactory());
+            var browser = new WBrowser(service, siteLinkService, new XmlFileRepeatQueryProviderFactory().GetRepeatQueryProvider(),
+                new XmlFileTranslateQueryProviderFactory().GetTranslateQueryProvider());
+            browser.Show();
+            return browser;
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+    }
+}
