@@ -41,6 +41,7 @@ namespace WordsBrowser.Tests
                 try
                 {
                     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "wbtests", Guid.NewGuid().ToString()));
+                    Directory.CreateDirectory(new SettingsFolderProvider().GetFolder());
                     Messages.Clear();
                     SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     body();
@@ -144,6 +145,25 @@ namespace WordsBrowser.Tests
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>
+        /// Calls a protected or private method, as the control itself does on a user's action.
+        /// </summary>
+        public static object Call(object owner, Type type, string name, params object[] args)
+        {
+            return type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Saves sites in SiteLinks.xml, as the first start does with the sites chosen.
+        /// </summary>
+        public static void AddFavourites(params string[] links)
+        {
+            var service = new SiteLinkService(new SiteLinkXmlFileDataAccessFactory());
+            foreach (var link in links)
+                service.Add(new Models.SiteLink { Name = link, Link = link });
+            service.SaveChanges();
         }
     }
 }

@@ -16,10 +16,27 @@ namespace AK.WinForms.Utility.Tabs
     }
 
     /// <summary>
-    /// The page that a tab shows.
+    /// The page that a tab shows. Disposing it a second time while it is being disposed does
+    /// nothing, and its controls are taken off it before they are disposed, so a control whose
+    /// disposal disposes the page again finds neither the page nor itself to dispose.
     /// </summary>
     public class TabStripPage : Panel
     {
+        private bool _disposing;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (_disposing)
+                return;
+            _disposing = true;
+            if (disposing)
+            {
+                var controls = Controls.Cast<Control>().ToList();
+                Controls.Clear();
+                controls.ForEach(control => control.Dispose());
+            }
+            base.Dispose(disposing);
+        }
     }
 
     /// <summary>

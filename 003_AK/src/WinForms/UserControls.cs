@@ -71,6 +71,9 @@ namespace AK.WinForms.Utility.UserControls
         public SelectableGridControl()
         {
             DataGrid = new DataGridView { Dock = DockStyle.Fill, RowHeadersVisible = false, AllowUserToAddRows = false };
+            // Mono binds a grid again when its window is made, which drops the layout that the
+            // owner gives the columns; the window is made here, before any source is bound.
+            DataGrid.CreateControl();
             // A check is committed at once, so the count follows every click.
             DataGrid.CurrentCellDirtyStateChanged += (s, e) =>
             {
