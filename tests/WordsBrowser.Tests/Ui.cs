@@ -16,6 +16,9 @@ namespace WordsBrowser.Tests
     /// </summary>
     public static class Ui
     {
+        private static readonly Control Marshal;
+        private static readonly List<Exception> UiErrors = new List<Exception>();
+
         static Ui()
         {
             // The test host runs from the SDK's folder; the program finds Plugins/ and
@@ -26,6 +29,33 @@ namespace WordsBrowser.Tests
             setup.ApplicationBase = Path.GetDirectoryName(typeof(Ui).Assembly.Location) + Path.DirectorySeparatorChar;
             Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "wbtests", "data"));
+
+            // One window thread for every test, as the program has one.
+            var ready = new ManualResetEvent(false);
+            Control marshal = null;
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (s, e) => UiErrors.Add(e.Exception);
+            var thread = new Thread(() =>
+            {
+                marshal = new Control();
+                marshal.CreateControl();
+                ready.Set();
+                while (true)
+                {
+                    try
+                    {
+                        Application.Run();
+                    }
+                    catch (Exception ex)
+                    {
+                        UiErrors.Add(ex);
+                    }
+                }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            Marshal = marshal;
         }
 
         /// <summary>
@@ -33,18 +63,25 @@ namespace WordsBrowser.Tests
         /// </summary>
         public static List<string> Messages { get; } = new List<string>();
 
+        /// <summary>
+        /// Runs the body on the window thread with a settings folder of its own; the windows it
+        /// leaves open are closed afterwards.
+        /// </summary>
         public static void Run(Action body)
         {
             Exception error = null;
-            var thread = new Thread(() =>
+            Marshal.Invoke(new Action(() =>
             {
                 try
                 {
                     Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "wbtests", Guid.NewGuid().ToString()));
                     Directory.CreateDirectory(new SettingsFolderProvider().GetFolder());
                     Messages.Clear();
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    UiErrors.Clear();
                     body();
+                    WaitFor(() => true);
+                    if (UiErrors.Count > 0)
+                        throw new AggregateException(UiErrors);
                 }
                 catch (Exception ex)
                 {
@@ -55,10 +92,7 @@ namespace WordsBrowser.Tests
                     foreach (var form in Application.OpenForms.Cast<Form>().ToList())
                         form.Dispose();
                 }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            }));
             if (error != null)
                 throw new Exception(error.Message, error);
         }
@@ -85,6 +119,7 @@ namespace WordsBrowser.Tests
         public static void WithDialogs<T>(Action<T> handle, DialogResult answer, Action action) where T : Form
         {
             var handled = new HashSet<Form>();
+            Exception failure = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -99,8 +134,21 @@ namespace WordsBrowser.Tests
                     }
                     else if (form is T)
                     {
+                        // Handled after the tick, so that the timer still answers the message
+                        // boxes that the handling opens.
                         handled.Add(form);
-                        handle((T)form);
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            try
+                            {
+                                handle((T)form);
+                            }
+                            catch (Exception ex)
+                            {
+                                failure = ex;
+                                form.Close();
+                            }
+                        }));
                     }
                 }
             };
@@ -113,6 +161,8 @@ namespace WordsBrowser.Tests
             {
                 timer.Dispose();
             }
+            if (failure != null)
+                throw failure;
         }
 
         public static void WithMessages(DialogResult answer, Action action)
@@ -153,6 +203,16 @@ namespace WordsBrowser.Tests
         public static object Call(object owner, Type type, string name, params object[] args)
         {
             return type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// The control of type T with the text, anywhere in the window.
+        /// </summary>
+        public static T Find<T>(Control root, string text) where T : Control
+        {
+            return root.Controls.Cast<Control>()
+                .Select(c => c is T && c.Text == text ? (T)c : Find<T>(c, text))
+                .FirstOrDefault(c => c != null);
         }
 
         /// <summary>

@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using AK.Data;
+using AK.Utility;
+using WordsBrowser.Common;
+using WordsBrowser.Data;
+using WordsBrowser.Extensions;
+using WordsBrowser.Models;
+using WordsBrowser.Parsing;
+using Xunit;
+
+namespace WordsBrowser.Tests
+{
+    public class StartAndDataTests
+    {
+        private static XElement Stored(string file)
+        {
+            return XDocument.Load(Ui.DataFile(file)).Root;
+        }
+
+        [Fact]
+        public void LicenceCheckRefusesAMissingFileAndAnotherText()
+        {
+            Ui.Run(() =>
+            {
+                var main = typeof(WBrowser).Assembly.GetType("WordsBrowser.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+                Ui.WithMessages(DialogResult.OK, () => main.Invoke(null, null));
+                var licence = SettingsHelper.GetFullFileNameInExePath("Licence-ru.rtf");
+                File.WriteAllText(licence, @"{\rtf1\ansi Not the licence.}");
+                try
+                {
+                    Ui.WithMessages(DialogResult.OK, () => main.Invoke(null, null));
+                }
+                finally
+                {
+                    File.Delete(licence);
+                }
+
+                Assert.Equal(new[] { "Ошибка чтения лицензии! Приложение будет закрыто.", "Ошибка проверки лицензии! Приложение будет закрыто." }, Ui.Messages);
+                Assert.False(File.Exists(Ui.DataFile("SiteLinks.xml")));
+            });
+        }
+
+        /// <summary>
+        /// The first start as Program.Main runs it while SiteLinks.xml is absent.
+        /// </summary>
+        private static void FirstStart(Action<frmAddSiteLink> choose)
+        {
+            var siteLinkService = new SiteLinkService(new SiteLinkXmlFileDataAccessFactory());
+            var wpStorage = new PluginWordParsersStorage(SettingsHelper.GetExePath());
+            var helper = new SupportSiteLinksHelper(wpStorage.GetAllParsersNames());
+            var frm = new frmAddSiteLink(helper.GetSupportSiteLinksOrdered(), frmAddSiteLink.Mode.AddSiteLinks);
+            Ui.WithDialogs(choose, DialogResult.OK, () =>
+            {
+                if (frm.ShowDialog() == DialogResult.OK && frm.SelectedSiteLinks.Count() > 0)
+                {
+                    foreach (var item in frm.SelectedSiteLinks.ToList())
+                        siteLinkService.Add(item);
+                    siteLinkService.SaveChanges();
+                }
+            });
+        }
+
+        [Fact]
+        public void FirstStartSavesTheCheckedSitesAndNothingOnCancel()
+        {
+            Ui.Run(() =>
+            {
+                FirstStart(frm => frm.DialogResult = DialogResult.Cancel);
+                Assert.False(File.Exists(Ui.DataFile("SiteLinks.xml")));
+                FirstStart(frm => frm.DialogResult = DialogResult.OK);
+                Assert.False(File.Exists(Ui.DataFile("SiteLinks.xml")));
+
+                FirstStart(frm =>
+                {
+                    var grid = Ui.Field<SelGridControlSiteLinkView>(frm, "_selGrid");
+                    Assert.Equal(new[] { "Wiktionary, the free dictionary" }, grid.Source.Select(v => v.Name));
+                    grid.DataGrid.Rows[0].Cells["Checked"].Value = true;
+                    frm.DialogResult = DialogResult.OK;
+                });
+                var site = Stored("SiteLinks.xml").Element("SiteLink");
+                Assert.Equal("https://en.wiktionary.org/wiki/Wiktionary:Main_Page", site.Element("Link").Value);
+            });
+        }
+
+        [Fact]
+        public void ExamplePluginIsFoundAndParsesOnlyItsAddresses()
+        {
+            var plugins = new TypesDiscoverer().GetAssemblyPatnTypeCollection(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins"));
+            Assert.Equal("WiktionaryParser.WiktionaryWordParser", plugins["Wiktionary"].Item1);
+
+            var manager = new WordParserManager(new PluginWordParsersStorage(SettingsHelper.GetExePath()));
+            Assert.Equal(new[] { "apple" }, manager.GetParsedWords("https://en.wiktionary.org/wiki/apple"));
+            Assert.Empty(manager.GetParsedWords("https://example.org/wiki/apple"));
+        }
+
+        [Fact]
+        public void WordLinkIsSavedGetsAnIdAndIsDeleted()
+        {
+            Ui.Run(() =>
+            {
+                var service = new PeriodWordLinksService(new PeriodWordLinksXmlFileDataAccessFactory(new PeriodWordLinksXmlFileCreator("PeriodWordLinks.xml")));
+                var period = service.GetByDate(Seed.Day1);
+                period.WordLinks.Add(new WordLink { Word = "apple", Link = Seed.Wiki + "apple", ObjectState = ObjectState.Added });
+                service.Update(period);
+                service.SaveChanges();
+                Assert.Null(Stored("PeriodWordLinks.xml").Descendants("Id").FirstOrDefault());
+
+                var ids = service.AddIdToWordLink(Seed.Day1, new WordLink { Word = "apple", Link = Seed.Wiki + "apple" }).ToList();
+                Assert.Equal(ids.Single().ToString(), Stored("PeriodWordLinks.xml").Descendants("Id").Single().Value);
+
+                var stored = service.GetByDate(Seed.Day1);
+                service.DeleteWordLinksInPeriod(stored, stored.GetDictWordLinks(false).ToList());
+                Assert.Empty(Stored("PeriodWordLinks.xml").Descendants("WordLink"));
+            });
+        }
+
+        [Fact]
+        public void RepeatAndTranslationAreAddedThenChanged()
+        {
+            Ui.Run(() =>
+            {
+                var repeats = new XmlFileRepeatQueryProviderFactory().GetRepeatQueryProvider();
+                var translations = new XmlFileTranslateQueryProviderFactory().GetTranslateQueryProvider();
+                var word = new DictWordLink { Id = 7, Word = "apple", StartDate = Seed.Day1, SR = SpacedReps.Hard };
+
+                new RepeatsTracingAdder(repeats).AddInStore(word);
+                Assert.Equal("1", Stored("Repeats.xml").Descendants("SR").Single().Value);
+                word.SR = SpacedReps.Easy;
+                repeats.Update(word);
+                Assert.Equal("3", Stored("Repeats.xml").Descendants("SR").Single().Value);
+
+                new TranslateStoreAdder(translations, "яблоко", "An apple.", 0).AddInStore(word, new long[0]);
+                Assert.Equal("яблоко", Stored("Translation.xml").Descendants("TW").Single().Value);
+                translations.Update(word, "яблоня", "An apple tree.", 0);
+                Assert.Equal("яблоня", Stored("Translation.xml").Descendants("TW").Single().Value);
+                Assert.Equal("An apple tree.", Stored("Translation.xml").Descendants("Sen").Single().Value);
+            });
+        }
+    }
+}
