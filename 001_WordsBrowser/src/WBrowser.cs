@@ -184,8 +184,12 @@ namespace WordsBrowser
             return word;
         }
 
+        /// <summary>
+        /// A word put into the traceable words starts at "Не помню", the level that is always due.
+        /// </summary>
         private void AddToTraceable(AddToTraceableArgs e)
         {
+            e.DWL.SR = SpacedReps.Hard;
             var helper = new AddWordsHelper(_service, new RepeatsTracingAdder(_repeatQueryProvider));
             if (helper.IsWordExists(e.DWL, e.DWL.StartDate))
             {

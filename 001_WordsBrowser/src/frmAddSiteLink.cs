@@ -39,10 +39,15 @@ namespace WordsBrowser
             Controls.Add(_selGrid);
             Controls.Add(pnButtons);
 
-            _selGrid.IniSource(views);
             var grid = _selGrid.DataGrid;
+            grid.Columns.Add(new DataGridViewImageColumn { Name = "Icon", DataPropertyName = "Icon", HeaderText = "", Width = 24 });
+            _selGrid.IniSource(views);
             grid.Columns["Parser"].Visible = grid.Columns["ObjectState"].Visible = false;
             grid.Columns["Checked"].DisplayIndex = 0;
+            grid.Columns["Checked"].HeaderText = "";
+            grid.Columns["Name"].HeaderText = "Сайт";
+            grid.Columns["Link"].HeaderText = "Ссылка";
+            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             foreach (DataGridViewColumn col in grid.Columns)
                 col.ReadOnly = col.Name != "Checked";
 

@@ -302,6 +302,8 @@ namespace WordsBrowser.Tests
                     name.Text = "";
                     card.AcceptButton.PerformClick();
                     name.Text = "Wiktionary home";
+                    var link = card.Controls.OfType<LinkLabel>().Single();
+                    Ui.Call(link, typeof(LinkLabel), "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
                     card.AcceptButton.PerformClick();
                 }, DialogResult.OK, () => Ui.Field<Button>(frm, "btnChangeSR").PerformClick());
                 Assert.Equal(new[] { "Значение не может быть пустым!" }, Ui.Messages);
@@ -311,7 +313,7 @@ namespace WordsBrowser.Tests
                 Ui.Call(grid, typeof(DataGridView), "OnCellContentClick", new DataGridViewCellEventArgs(grid.Columns["HyperLink"].Index, 0));
                 Check(frm, "Wiktionary home");
                 Ui.Field<Button>(frm, "btnShowSelWords").PerformClick();
-                Assert.Equal(new[] { Seed.Wiki + "Main_Page", Seed.Wiki + "Main_Page" }, TabLinks(main));
+                Assert.Equal(new[] { Seed.Wiki + "Main_Page", Seed.Wiki + "Main_Page", Seed.Wiki + "Main_Page" }, TabLinks(main));
 
                 Ui.WithMessages(DialogResult.Yes, () => Ui.Field<Button>(frm, "btnDelete").PerformClick());
                 Assert.Empty(Words(frm));

@@ -102,6 +102,7 @@ namespace WordsBrowser.Tests
                 var repeatIds = XDocument.Load(Ui.DataFile("Repeats.xml")).Descendants("Id").Select(e => e.Value);
                 var wordIds = XDocument.Load(Ui.DataFile("PeriodWordLinks.xml")).Descendants("Id").Select(e => e.Value);
                 Assert.Equal(wordIds, repeatIds);
+                Assert.Equal("1", XDocument.Load(Ui.DataFile("Repeats.xml")).Descendants("SR").Single().Value);
                 Assert.NotEqual(0L, ((DictWordLink)grid.Rows[0].DataBoundItem).Id);
             });
         }
