@@ -47,6 +47,22 @@ namespace WordsBrowser.Tests
             return XDocument.Load(Ui.DataFile("Repeats.xml")).Descendants("Word").SingleOrDefault(w => w.Element("Id").Value == id.ToString());
         }
 
+        /// <summary>
+        /// Whether the level is saved; the file may be in the middle of a save off the window
+        /// thread.
+        /// </summary>
+        private static bool Saved(long id, string level)
+        {
+            try
+            {
+                return Stored(id).Element("SR").Value == level;
+            }
+            catch (System.Xml.XmlException)
+            {
+                return false;
+            }
+        }
+
         [Fact]
         public void DueWordsAreRatedAndOnlyTheStillDueOnesComeBack()
         {
@@ -60,10 +76,11 @@ namespace WordsBrowser.Tests
 
                 var before = DateTime.Now;
                 Ui.Find<Button>(Rating(due[2]), "Легко").PerformClick();
-                Ui.Find<Button>(Rating(due[0]), "Не помню").PerformClick();
-                Ui.WaitFor(() => Stored(2).Element("SR").Value == "3" && DateTime.Parse(Stored(1).Element("Date").Value) >= before.AddSeconds(-1));
+                due[1].PerformClick();
+                Ui.Find<Button>(Rating(due[1]), "Не помню").PerformClick();
+                Ui.WaitFor(() => Saved(2, "3") && Saved(5, "1"));
                 Assert.True(DateTime.Parse(Stored(2).Element("Date").Value) >= before.AddSeconds(-1));
-                Assert.Equal("1", Stored(1).Element("SR").Value);
+                Assert.True(DateTime.Parse(Stored(5).Element("Date").Value) >= before.AddSeconds(-1));
 
                 Assert.Equal(new[] { Seed.Wiki + "apple", Seed.Cherry }, Links(RepeatDue(main)));
             });
@@ -97,7 +114,7 @@ namespace WordsBrowser.Tests
                 Ui.Find<Button>(Rating(tab), "Хорошо").PerformClick();
                 Assert.Equal("2", Stored(4).Element("SR").Value);
                 Ui.Find<Button>(Rating(tab), "Легко").PerformClick();
-                Ui.WaitFor(() => Stored(4).Element("SR").Value == "3");
+                Ui.WaitFor(() => Saved(4, "3"));
             });
         }
     }

@@ -159,6 +159,17 @@ namespace AK.WinForms.Utility.Tabs
             }
         }
 
+        /// <summary>
+        /// Put in front of its siblings, so that when it fills its parent it takes the room that
+        /// the docked tab strip leaves, not the room under it.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null)
+                BringToFront();
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
