@@ -1,8 +1,11 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using AK.WinForms.Utility.Tabs;
+using WordsBrowser.Extensions;
 using Xunit;
 
 namespace WordsBrowser.Tests
@@ -47,20 +50,20 @@ namespace WordsBrowser.Tests
             return XDocument.Load(Ui.DataFile("Repeats.xml")).Descendants("Word").SingleOrDefault(w => w.Element("Id").Value == id.ToString());
         }
 
-        /// <summary>
-        /// Whether the level is saved; the file may be in the middle of a save off the window
-        /// thread.
-        /// </summary>
-        private static bool Saved(long id, string level)
+        private static bool Saved(long id, string level, DateTime since)
         {
-            try
-            {
-                return Stored(id).Element("SR").Value == level;
-            }
-            catch (System.Xml.XmlException)
-            {
-                return false;
-            }
+            var word = Stored(id);
+            return word.Element("SR").Value == level && DateTime.Parse(word.Element("Date").Value) >= since;
+        }
+
+        /// <summary>
+        /// Waits until the ratings that are saved off the window thread are written.
+        /// </summary>
+        private static void WaitForSaves()
+        {
+            var updater = typeof(IRepeatQueryProviderHelper).GetField("_repUpdater", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var last = Ui.Field<Task>(updater, "_last");
+            Ui.WaitFor(() => last.IsCompleted);
         }
 
         [Fact]
@@ -74,13 +77,13 @@ namespace WordsBrowser.Tests
                 Assert.Equal(new[] { Seed.Wiki + "apple", Seed.Cherry, Seed.Wiki + "pear" }, Links(due));
                 Assert.Equal(new[] { SpacedReps.Hard, SpacedReps.Easy, SpacedReps.Good }, due.Select(t => Rating(t).SR).ToArray());
 
-                var before = DateTime.Now;
+                var before = DateTime.Now.AddSeconds(-1);
                 Ui.Find<Button>(Rating(due[2]), "Легко").PerformClick();
                 due[1].PerformClick();
                 Ui.Find<Button>(Rating(due[1]), "Не помню").PerformClick();
-                Ui.WaitFor(() => Saved(2, "3") && Saved(5, "1"));
-                Assert.True(DateTime.Parse(Stored(2).Element("Date").Value) >= before.AddSeconds(-1));
-                Assert.True(DateTime.Parse(Stored(5).Element("Date").Value) >= before.AddSeconds(-1));
+                WaitForSaves();
+                Assert.True(Saved(2, "3", before));
+                Assert.True(Saved(5, "1", before));
 
                 Assert.Equal(new[] { Seed.Wiki + "apple", Seed.Cherry }, Links(RepeatDue(main)));
             });
@@ -114,7 +117,8 @@ namespace WordsBrowser.Tests
                 Ui.Find<Button>(Rating(tab), "Хорошо").PerformClick();
                 Assert.Equal("2", Stored(4).Element("SR").Value);
                 Ui.Find<Button>(Rating(tab), "Легко").PerformClick();
-                Ui.WaitFor(() => Saved(4, "3"));
+                WaitForSaves();
+                Assert.True(Saved(4, "3", DateTime.MinValue));
             });
         }
     }
