@@ -225,10 +225,5 @@ namespace AK.WinForms.Utility.Sort
             _sortDirection = direction;
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
-
-        protected override void RemoveSortCore()
-        {
-            _isSorted = false;
-        }
     }
 }
