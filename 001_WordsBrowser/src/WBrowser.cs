@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using AK.Data;
 using AK.Utility;
 using AK.WinForms.Messages;
+using AK.WinForms.Utility.Tabs;
 using FaviconUriService;
 using WordsBrowser.Common;
 using WordsBrowser.Data;
@@ -124,20 +125,24 @@ namespace WordsBrowser
         /// </summary>
         private WebBrowser AddBrowserTab(string caption)
         {
-            var browser = NewBrowser();
+            Tab tab = null;
+            var browser = NewBrowser(wordOrHost => tab.Text = wordOrHost);
             var pnBottom = new Panel { Dock = DockStyle.Bottom, Height = 200, Visible = false };
-            pnBottom.Controls.Add(NewBrowser());
+            pnBottom.Controls.Add(NewBrowser(wordOrHost => { }));
             var page = new Panel();
             page.Controls.AddRange(new Control[] { browser, new Splitter { Dock = DockStyle.Bottom, Visible = false }, pnBottom });
-            var tab = _tabs.AddControl(page, caption);
-            browser.Navigated += (s, e) => tab.Text = RecordWord(e.Url.ToString()) ?? e.Url.Host;
+            tab = _tabs.AddControl(page, caption);
             return browser;
         }
 
-        private WebBrowser NewBrowser()
+        /// <summary>
+        /// A browser that records the word of each address it goes to and hands on that word, or
+        /// the address's host when there is none.
+        /// </summary>
+        private WebBrowser NewBrowser(Action<string> navigated)
         {
             var browser = new WebBrowser { Dock = DockStyle.Fill, ScriptErrorsSuppressed = true };
-            browser.Navigated += (s, e) => RecordWord(e.Url.ToString());
+            browser.Navigated += (s, e) => navigated(RecordWord(e.Url.ToString()) ?? e.Url.Host);
             return browser;
         }
 
