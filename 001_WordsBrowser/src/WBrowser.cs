@@ -63,12 +63,13 @@ namespace WordsBrowser
             _supportHelper = new SupportSiteLinksHelper(parserNames);
             _supportedHelper = new SupportedSiteLinksHelper(parserNames);
             // Read here, on this thread, so that the tasks below share one list of sites.
-            var siteLinks = _supportHelper.GetSupportSiteLinkTuplesOrdered().Select(tpl => tpl.Item1).ToList();
+            var siteTuples = _supportHelper.GetSupportSiteLinkTuplesOrdered().ToList();
+            var siteLinks = siteTuples.Select(tpl => tpl.Item1).ToList();
 
             var imlSites = new ImageList();
             imlSites.Images.Add(DEF_IMAGE_KEY, Resources.aboutBlankIcon);
             var favicons = new FaviconProvider(imlSites);
-            var imageTask = Task.Factory.StartNew(() => _supportHelper.GetSupportSiteLinkTuplesOrdered()
+            var imageTask = Task.Factory.StartNew(() => siteTuples
                 .GetSortedImages(sls => sls.Select(sl => new Tuple<SiteLink, int, Image>(sl.Item1, sl.Item2, favicons.GetFavicon(sl.Item1.Link, DEF_IMAGE_KEY)))));
             _siteImagesDTO = new InitSiteImagesDTO
             {
