@@ -22,7 +22,7 @@ namespace WordsBrowser.Data
 
         public PeriodWordLinks GetByDate(DateTime dt)
         {
-            return Store.FirstOrDefault(p => p.ObjectState != ObjectState.Unchanged && p.DateStart == dt.Date)
+            return Loaded.FirstOrDefault(p => p.ObjectState != ObjectState.Unchanged && p.DateStart == dt.Date)
                 ?? _provider.GetByDate(dt);
         }
 

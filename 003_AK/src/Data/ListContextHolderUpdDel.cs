@@ -29,6 +29,14 @@ namespace AK.Data
             get { return _store ?? (_store = _provider.GetAll().ToList()); }
         }
 
+        /// <summary>
+        /// The items loaded so far, without loading them: changes wait only in a loaded list.
+        /// </summary>
+        protected IEnumerable<T> Loaded
+        {
+            get { return _store ?? Enumerable.Empty<T>(); }
+        }
+
         public virtual void Add(T item)
         {
             item.ObjectState = ObjectState.Added;
