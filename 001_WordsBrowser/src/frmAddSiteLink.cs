@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using FaviconUriService;
+using WordsBrowser.Extensions;
 using WordsBrowser.Models;
 using WordsBrowser.Properties;
 
@@ -28,16 +29,12 @@ namespace WordsBrowser
             var views = siteLinks.Select(sl => new SiteLinkImageView { Name = sl.Name, Link = sl.Link, Icon = Resources.aboutBlankIcon }).ToList();
             var btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK, AutoSize = true };
             var btnCancel = new Button { Text = CommonResHelper.GetCancelButtonText(), DialogResult = DialogResult.Cancel, AutoSize = true };
-            var pnButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            pnButtons.Controls.AddRange(new Control[] { btnCancel, btnOk });
 
             Text = "Выберите сайты со словарями";
             Size = new Size(700, 300);
             StartPosition = FormStartPosition.CenterScreen;
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
             Controls.Add(_selGrid);
-            Controls.Add(pnButtons);
+            this.AddDialogButtons(btnOk, btnCancel);
 
             var grid = _selGrid.DataGrid;
             grid.Columns.Add(new DataGridViewImageColumn { Name = "Icon", DataPropertyName = "Icon", HeaderText = "", Width = 24 });

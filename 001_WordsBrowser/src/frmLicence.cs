@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using WordsBrowser.Extensions;
 
 namespace WordsBrowser
 {
@@ -14,16 +15,12 @@ namespace WordsBrowser
             rtbLicence.LoadFile(licencePath, RichTextBoxStreamType.RichText);
             var btnAccept = new Button { Text = "Принимаю", DialogResult = DialogResult.OK, AutoSize = true };
             var btnDecline = new Button { Text = "Не принимаю", DialogResult = DialogResult.Cancel, AutoSize = true };
-            var pnButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            pnButtons.Controls.AddRange(new Control[] { btnDecline, btnAccept });
 
             Text = "Лицензионное соглашение";
             Size = new Size(600, 500);
             StartPosition = FormStartPosition.CenterScreen;
-            AcceptButton = btnAccept;
-            CancelButton = btnDecline;
             Controls.Add(rtbLicence);
-            Controls.Add(pnButtons);
+            this.AddDialogButtons(btnAccept, btnDecline);
         }
     }
 }

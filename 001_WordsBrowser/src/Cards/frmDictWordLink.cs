@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using AK.Utility.ReflectExtensions;
 using AK.WinForms.Messages;
 using WordsBrowser.Data;
+using WordsBrowser.Extensions;
 
 namespace WordsBrowser.Cards
 {
@@ -43,8 +44,6 @@ namespace WordsBrowser.Cards
 
             var pnLevel = new FlowLayoutPanel { AutoSize = true };
             pnLevel.Controls.AddRange(new Control[] { ucRepManager, btnNotTraced });
-            var pnButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            pnButtons.Controls.AddRange(new Control[] { btnCancel, btnOk });
             var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(6) };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
@@ -58,10 +57,8 @@ namespace WordsBrowser.Cards
             Text = "Слово";
             Size = new Size(520, 330);
             StartPosition = FormStartPosition.CenterParent;
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
             Controls.Add(table);
-            Controls.Add(pnButtons);
+            this.AddDialogButtons(btnOk, btnCancel);
 
             _controller = new ControllerDictWordLink(new BindingsDictWordLink(this), card);
 

@@ -21,6 +21,19 @@ namespace WordsBrowser.Extensions
     }
 
     /// <summary>
+    /// Puts the two buttons at the bottom right of the dialog, as its Enter and Esc buttons. Call
+    /// it after the dialog's content is added, so the content fills the room above them.
+    /// </summary>
+    public static void AddDialogButtons(this Form frm, Button accept, Button cancel)
+    {
+      var pnButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+      pnButtons.Controls.AddRange(new Control[] { cancel, accept });
+      frm.Controls.Add(pnButtons);
+      frm.AcceptButton = accept;
+      frm.CancelButton = cancel;
+    }
+
+    /// <summary>
     /// Gets a size of sport area for current textbox value.
     /// </summary>
     /// <param name="txt"></param>
