@@ -297,6 +297,8 @@ namespace WordsBrowser
         {
             if(e.Button == MouseButtons.Right) // вызывает контекстное окно            
             {
+                // Mono never raises CellContextMenuStripNeeded, so the row is handed on here too.
+                dgv_CellContextMenuStripNeeded(sender, new DataGridViewCellContextMenuStripNeededEventArgs(e.ColumnIndex, e.RowIndex));
                 // Row index is -1 for header cells; this path assumes a data cell.
                 if((sender as DataGridView).Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewLinkCell)
                 {

@@ -79,13 +79,14 @@ namespace WordsBrowser.Tests
         }
 
         [Fact]
-        public void WordListOpensItsLinkAndAddsItToTraceable()
+        public void WordListOpensItsLinkAndAddsTheRightClickedWordToTraceable()
         {
             Ui.Run(() =>
             {
                 Ui.AddFavourites("https://en.wiktionary.org/wiki/apple");
                 var main = Ui.NewMainWindow(out _);
                 Favourite(main, 0).PerformClick();
+                CurrentBrowser(main).Navigate("https://en.wiktionary.org/wiki/pear");
                 var dict = Ui.Field<ucDictionary>(main, "_ucDictionary");
                 var grid = Ui.Field<DataGridView>(dict, "dgv");
 
@@ -93,17 +94,19 @@ namespace WordsBrowser.Tests
                 Assert.Equal(2, Ui.Field<TabStrip>(Ui.Field<ucTabManager>(main, "_tabs"), "MainTabStrip").Items.OfType<Tab>().Count());
 
                 var addItem = Ui.Field<ToolStripMenuItem>(dict, "addTraceableToolStripMenuItem");
-                addItem.Tag = grid.Rows[0].DataBoundItem;
+                Ui.ClickCell(grid.Rows[1].Cells["HyperLink"], MouseButtons.Right);
+                Assert.True(grid.Rows[1].Selected);
                 Ui.WithMessages(DialogResult.OK, () => addItem.PerformClick());
-                addItem.Tag = grid.Rows[0].DataBoundItem;
+                Ui.ClickCell(grid.Rows[1].Cells["HyperLink"], MouseButtons.Right);
                 Ui.WithMessages(DialogResult.OK, () => addItem.PerformClick());
 
                 Assert.Equal(new[] { TracingConsts.ADDTOTRACE_SUCCESS, TracingConsts.WORDEXISTS }, Ui.Messages);
-                var repeatIds = XDocument.Load(Ui.DataFile("Repeats.xml")).Descendants("Id").Select(e => e.Value);
-                var wordIds = XDocument.Load(Ui.DataFile("PeriodWordLinks.xml")).Descendants("Id").Select(e => e.Value);
-                Assert.Equal(wordIds, repeatIds);
-                Assert.Equal("1", XDocument.Load(Ui.DataFile("Repeats.xml")).Descendants("SR").Single().Value);
-                Assert.NotEqual(0L, ((DictWordLink)grid.Rows[0].DataBoundItem).Id);
+                var pear = (DictWordLink)grid.Rows[1].DataBoundItem;
+                var repeats = XDocument.Load(Ui.DataFile("Repeats.xml"));
+                Assert.Equal("pear", pear.Word);
+                Assert.NotEqual(0L, pear.Id);
+                Assert.Equal(pear.Id.ToString(), repeats.Descendants("Id").Single().Value);
+                Assert.Equal("1", repeats.Descendants("SR").Single().Value);
             });
         }
 

@@ -206,6 +206,22 @@ namespace WordsBrowser.Tests
         }
 
         /// <summary>
+        /// Clicks the middle of a grid cell with the button, through the window messages that a
+        /// user's click sends, so the grid raises its own events as Mono does for it.
+        /// </summary>
+        public static void ClickCell(DataGridViewCell cell, MouseButtons button = MouseButtons.Left)
+        {
+            var grid = cell.DataGridView;
+            var bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+            var point = (IntPtr)((bounds.Y + bounds.Height / 2) << 16 | (bounds.X + bounds.Width / 2));
+            var down = button == MouseButtons.Left ? 0x201 : 0x204;
+            var keys = (IntPtr)(button == MouseButtons.Left ? 1 : 2);
+            Call(grid, typeof(Control), "WndProc", Message.Create(grid.Handle, down, keys, point));
+            Call(grid, typeof(Control), "WndProc", Message.Create(grid.Handle, down + 1, IntPtr.Zero, point));
+            WaitFor(() => true);
+        }
+
+        /// <summary>
         /// The control of type T with the text, anywhere in the window.
         /// </summary>
         public static T Find<T>(Control root, string text) where T : Control
