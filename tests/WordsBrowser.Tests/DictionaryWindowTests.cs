@@ -38,7 +38,7 @@ namespace WordsBrowser.Tests
         private static void Check(Form frm, params string[] words)
         {
             foreach (var word in words)
-                Row(frm, word).Cells["Checked"].Value = true;
+                Ui.ClickCell(Row(frm, word).Cells["Checked"]);
         }
 
         private static void OpenCard(Form frm, string word, Action<frmDictWordLink> edit)
@@ -194,6 +194,7 @@ namespace WordsBrowser.Tests
                 var frm = Open<frmDictionary>(Ui.NewMainWindow(out _), 0);
                 Ui.Field<ComboBox>(frm, "cmbRepeatType").SelectedValue = RepeatWordsOrderType.Traceable;
                 Check(frm, "apple");
+                Assert.True(Ui.Field<Button>(frm, "btnDelFromTraceable").Enabled);
                 Ui.Field<Button>(frm, "btnDelFromTraceable").PerformClick();
 
                 Assert.Equal(new[] { "pear" }, Words(frm));

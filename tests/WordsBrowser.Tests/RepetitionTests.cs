@@ -109,7 +109,7 @@ namespace WordsBrowser.Tests
                 ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems[0].PerformClick();
                 var frm = Application.OpenForms.OfType<frmDictionary>().Last();
                 var grid = Ui.Field<SelGridControlDictWordLink>(frm, "selGrid").DataGrid;
-                grid.Rows.Cast<DataGridViewRow>().First(r => ((DictWordLink)r.DataBoundItem).Word == "plum").Cells["Checked"].Value = true;
+                Ui.ClickCell(grid.Rows.Cast<DataGridViewRow>().First(r => ((DictWordLink)r.DataBoundItem).Word == "plum").Cells["Checked"]);
                 Ui.Field<Button>(frm, "btnRepeatSelWords").PerformClick();
 
                 var tab = Ui.Field<TabStrip>(Ui.Field<ucTabManager>(main, "_tabs"), "MainTabStrip").Items.OfType<Tab>().Single();

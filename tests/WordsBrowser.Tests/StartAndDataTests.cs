@@ -79,7 +79,7 @@ namespace WordsBrowser.Tests
                 {
                     var grid = Ui.Field<SelGridControlSiteLinkView>(frm, "_selGrid");
                     Assert.Equal(new[] { "Wiktionary, the free dictionary" }, grid.Source.Select(v => v.Name));
-                    grid.DataGrid.Rows[0].Cells["Checked"].Value = true;
+                    Ui.ClickCell(grid.DataGrid.Rows[0].Cells["Checked"]);
                     frm.DialogResult = DialogResult.OK;
                 });
                 var site = Stored("SiteLinks.xml").Element("SiteLink");

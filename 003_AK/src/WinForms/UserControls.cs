@@ -80,6 +80,12 @@ namespace AK.WinForms.Utility.UserControls
                 if (DataGrid.IsCurrentCellDirty && DataGrid.CurrentCell.OwningColumn.Name == CHECKED)
                     DataGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
             };
+            // Mono toggles a check box without marking the cell dirty, so its click commits it.
+            DataGrid.CellContentClick += (s, e) =>
+            {
+                if (e.RowIndex >= 0 && DataGrid.Columns[e.ColumnIndex].Name == CHECKED)
+                    DataGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            };
             DataGrid.CellValueChanged += (s, e) =>
             {
                 if (e.RowIndex >= 0 && DataGrid.Columns[e.ColumnIndex].Name == CHECKED)
@@ -106,13 +112,18 @@ namespace AK.WinForms.Utility.UserControls
         }
 
         /// <summary>
-        /// Binds the grid to source again, which makes its columns anew.
+        /// Binds the grid to source again, which makes its columns anew after the owner's own
+        /// ones; the check column is then put first, so it stays column 0 and is shown first.
         /// </summary>
         public void IniSource(List<T> source)
         {
             Source = source;
             DataGrid.DataSource = null;
             DataGrid.DataSource = new SortableBindingList2<T>(source, true);
+            var check = DataGrid.Columns[CHECKED];
+            DataGrid.Columns.Remove(check);
+            DataGrid.Columns.Insert(0, check);
+            check.DisplayIndex = 0;
             OnAfterChangeSelect();
         }
 
