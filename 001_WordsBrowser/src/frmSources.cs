@@ -77,6 +77,7 @@ namespace WordsBrowser
             {
                 SetPanelEnabled(e.CountSel > 0);
             };
+            btnClose.Click += (s, e) => Close();
         }
 
         public frmSources(IPeriodWordLinksService service) : this(service,null)

@@ -287,6 +287,17 @@ namespace WordsBrowser.Tests
         }
 
         [Fact]
+        public void SourcesWindowClosesOnItsExitButton()
+        {
+            Ui.Run(() =>
+            {
+                var frm = Open<frmSources>(Ui.NewMainWindow(out _), 2);
+                Ui.Field<Button>(frm, "btnClose").PerformClick();
+                Assert.True(frm.IsDisposed);
+            });
+        }
+
+        [Fact]
         public void SourcesAreRenamedDeletedAndOpened()
         {
             Ui.Run(() =>
