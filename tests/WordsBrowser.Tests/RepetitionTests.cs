@@ -79,6 +79,8 @@ namespace WordsBrowser.Tests
 
                 var before = DateTime.Now.AddSeconds(-1);
                 Ui.Find<Button>(Rating(due[2]), "Легко").PerformClick();
+                // Rated after the save is written, as a user does: a read of Repeats.xml during it fails.
+                WaitForSaves();
                 due[1].PerformClick();
                 Ui.Find<Button>(Rating(due[1]), "Не помню").PerformClick();
                 WaitForSaves();
