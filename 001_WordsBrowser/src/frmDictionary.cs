@@ -775,8 +775,8 @@ namespace WordsBrowser
                     this.Refresh();
 
                     // In Traceable mode pnDel is hidden and the untracking panel is shown. The
-                    // formatter is attached here; attaching it again on each switch would run it
-                    // more than once.
+                    // formatter is attached here once, however often this mode is reported.
+                    selGrid.DataGrid.CellFormatting -= CellFormatting;
                     selGrid.DataGrid.CellFormatting += CellFormatting;
                     break;
                 case RepeatWordsOrderType.WithTranslateOrSentence:

@@ -222,6 +222,19 @@ namespace WordsBrowser.Tests
         }
 
         /// <summary>
+        /// Presses a key on the control through the window messages that a user's key press sends:
+        /// key down, the character that Return gives, and key up.
+        /// </summary>
+        public static void PressKey(Control control, Keys key)
+        {
+            Call(control, typeof(Control), "WndProc", Message.Create(control.Handle, 0x100, (IntPtr)key, IntPtr.Zero));
+            if (key == Keys.Return)
+                Call(control, typeof(Control), "WndProc", Message.Create(control.Handle, 0x102, (IntPtr)'\r', IntPtr.Zero));
+            Call(control, typeof(Control), "WndProc", Message.Create(control.Handle, 0x101, (IntPtr)key, IntPtr.Zero));
+            WaitFor(() => true);
+        }
+
+        /// <summary>
         /// The control of type T with the text, anywhere in the window.
         /// </summary>
         public static T Find<T>(Control root, string text) where T : Control
