@@ -40,7 +40,6 @@ namespace WordsBrowser
             grid.Columns.Add(new DataGridViewImageColumn { Name = "Icon", DataPropertyName = "Icon", HeaderText = "", Width = 24 });
             _selGrid.IniSource(views);
             grid.Columns["Parser"].Visible = grid.Columns["ObjectState"].Visible = false;
-            grid.Columns["Checked"].DisplayIndex = 0;
             grid.Columns["Checked"].HeaderText = "";
             grid.Columns["Name"].HeaderText = "Сайт";
             grid.Columns["Link"].HeaderText = "Ссылка";
