@@ -216,8 +216,8 @@ namespace WordsBrowser.Tests
             var point = (IntPtr)((bounds.Y + bounds.Height / 2) << 16 | (bounds.X + bounds.Width / 2));
             var down = button == MouseButtons.Left ? 0x201 : 0x204;
             var keys = (IntPtr)(button == MouseButtons.Left ? 1 : 2);
-            Call(grid, typeof(Control), "WndProc", Message.Create(grid.Handle, down, keys, point));
-            Call(grid, typeof(Control), "WndProc", Message.Create(grid.Handle, down + 1, IntPtr.Zero, point));
+            Send(grid, down, keys, point);
+            Send(grid, down + 1, IntPtr.Zero, point);
             WaitFor(() => true);
         }
 
@@ -227,11 +227,19 @@ namespace WordsBrowser.Tests
         /// </summary>
         public static void PressKey(Control control, Keys key)
         {
-            Call(control, typeof(Control), "WndProc", Message.Create(control.Handle, 0x100, (IntPtr)key, IntPtr.Zero));
+            Send(control, 0x100, (IntPtr)key, IntPtr.Zero);
             if (key == Keys.Return)
-                Call(control, typeof(Control), "WndProc", Message.Create(control.Handle, 0x102, (IntPtr)'\r', IntPtr.Zero));
-            Call(control, typeof(Control), "WndProc", Message.Create(control.Handle, 0x101, (IntPtr)key, IntPtr.Zero));
+                Send(control, 0x102, (IntPtr)'\r', IntPtr.Zero);
+            Send(control, 0x101, (IntPtr)key, IntPtr.Zero);
             WaitFor(() => true);
+        }
+
+        /// <summary>
+        /// Hands a window message to the control's own WndProc, as the message loop does.
+        /// </summary>
+        private static void Send(Control control, int msg, IntPtr wParam, IntPtr lParam)
+        {
+            Call(control, typeof(Control), "WndProc", Message.Create(control.Handle, msg, wParam, lParam));
         }
 
         /// <summary>
