@@ -269,6 +269,7 @@ namespace WordsBrowser
             // 
             // cmbTracebleType
             // 
+            this.cmbTracebleType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbTracebleType.FormattingEnabled = true;
             this.cmbTracebleType.Location = new System.Drawing.Point(406, 6);
             this.cmbTracebleType.Name = "cmbTracebleType";
@@ -288,6 +289,7 @@ namespace WordsBrowser
             // 
             // cmbHosts
             // 
+            this.cmbHosts.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbHosts.FormattingEnabled = true;
             this.cmbHosts.Location = new System.Drawing.Point(519, 6);
             this.cmbHosts.Name = "cmbHosts";
@@ -315,6 +317,7 @@ namespace WordsBrowser
             // 
             // cmbRepeatType
             // 
+            this.cmbRepeatType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbRepeatType.DropDownWidth = 150;
             this.cmbRepeatType.FormattingEnabled = true;
             this.cmbRepeatType.Location = new System.Drawing.Point(80, 4);

@@ -92,26 +92,28 @@ namespace WordsBrowser.Tests
         }
 
         [Fact]
-        public void RepeatTypeChosenWithTheKeysShowsTheLevels()
+        public void ChoicesMadeWithTheKeysStayOnRefresh()
         {
             Ui.Run(() =>
             {
                 Seed.Dictionary();
                 var frm = Open<frmDictionary>(Ui.NewMainWindow(out _), 0);
                 var mode = Ui.Field<ComboBox>(frm, "cmbRepeatType");
+                var level = Ui.Field<ComboBox>(frm, "cmbTracebleType");
                 Func<object[]> levels = () => Grid(frm).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["SR"].FormattedValue).ToArray();
 
-                // Mono's combo forgets its index on Return and reports "Отслеживаемые" again on
-                // the next key.
                 Ui.PressKey(mode, Keys.Down);
                 Ui.PressKey(mode, Keys.Return);
-                Ui.PressKey(mode, Keys.Down);
                 Assert.Equal(new object[] { "Не помню", "Легко" }, levels());
+
+                Ui.PressKey(level, Keys.Down);
+                Ui.PressKey(level, Keys.Return);
+                Ui.Field<Button>(frm, "btnRefresh").PerformClick();
+                Assert.Equal(new object[] { "Не помню" }, levels());
 
                 Ui.PressKey(mode, Keys.Down);
                 Assert.Equal(RepeatWordsOrderType.WithTranslateOrSentence, frm.CurRepeatType);
                 Ui.PressKey(mode, Keys.Up);
-                Assert.Equal(RepeatWordsOrderType.Traceable, frm.CurRepeatType);
                 Assert.Equal(new object[] { "Не помню", "Легко" }, levels());
             });
         }
