@@ -44,7 +44,7 @@ namespace WordsBrowser
         private readonly InitSiteImagesDTO _siteImagesDTO;
 
         private readonly ucTabManager _tabs = new ucTabManager { Dock = DockStyle.Fill };
-        private readonly ucDictionary _ucDictionary = new ucDictionary { Dock = DockStyle.Left, Width = 200 };
+        private readonly ucDictionary _ucDictionary = new ucDictionary { Dock = DockStyle.Left, Width = 200, Details = ucDictionary.ShowDetails.Show };
         private readonly ToolStrip _tsSites = new ToolStrip();
         private readonly ToolStripMenuItem _tsmiFavourites = new ToolStripMenuItem("Избранное");
         private readonly ToolStripMenuItem _tsmiParsers = new ToolStripMenuItem("Парсеры");

@@ -34,6 +34,10 @@ namespace WordsBrowser
 				this.pnDetails.Visible = true;
 				this.dgv.Height = this.Height - this.pnDetails.Height;
 			}
+			else
+			{
+				this.pnDetails.Visible = false;
+			}
 		}
 
         private IList<DictWordLink> _source;
@@ -291,6 +295,11 @@ namespace WordsBrowser
 
         private void dgv_MouseClick(object sender, MouseEventArgs e)
         {
+            // A right-click below the rows clears the selection and hands no word to the menu.
+            if(e.Button == MouseButtons.Right && dgv.HitTest(e.X, e.Y).RowIndex == -1)
+            {
+                dgv_CellContextMenuStripNeeded(sender, new DataGridViewCellContextMenuStripNeededEventArgs(-1, -1));
+            }
         }
 
         private void dgv_CellMouseUp(object sender, DataGridViewCellMouseEventArgs e)
@@ -310,8 +319,8 @@ namespace WordsBrowser
 
         private void dgv_CellContextMenuStripNeeded(object sender, DataGridViewCellContextMenuStripNeededEventArgs e)
         {
-            // Right-click selects the row under the cursor so the menu acts on it; on a header
-            // (-1) the selection stays cleared and the Tag keeps its previous value.
+            // Right-click selects the row under the cursor so the menu acts on it; off the rows
+            // (-1) the selection stays cleared and the menu gets no word.
             dgv.ClearSelection();
             int row = e.RowIndex;
             if(e.RowIndex != -1)
@@ -325,11 +334,17 @@ namespace WordsBrowser
                 // its click handler.
                 addTraceableToolStripMenuItem.Tag = dgv.SelectedRows[0].DataBoundItem;
             }
+            else
+            {
+                addTraceableToolStripMenuItem.Tag = null;
+            }
         }
 
         private void addTraceableToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DictWordLink addingWord = (DictWordLink)(sender as ToolStripMenuItem).Tag;
+            if(addingWord == null)
+                return;
             // Collects every source entry with the same StartDate, Word and Link as the chosen
             // one, so duplicates are passed along with it. The query is deferred and runs against
             // _source when enumerated.

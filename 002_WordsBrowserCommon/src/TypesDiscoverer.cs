@@ -14,9 +14,9 @@ namespace WordsBrowser.Common
     {
         public Dictionary<string, Tuple<string, string>> GetAssemblyPatnTypeCollection(string pluginDir)
         {
-            // Every file in the folder is loaded, not only assemblies; keys are descriptions, so
-            // two add-ins with the same description make ToDictionary throw.
-            return Directory.GetFiles(pluginDir)
+            // Only the assemblies in the folder are loaded; keys are descriptions, so two add-ins
+            // with the same description make ToDictionary throw.
+            return Directory.GetFiles(pluginDir, "*.dll")
                 .Select(f => new Tuple<Type, string>(GetAssemblyType(f), f))
                 .ToDictionary(tplTSF => tplTSF.Item1.GetDescriptionAttribute(),
                     tplTSF => new Tuple<string, string>(tplTSF.Item1.FullName, tplTSF.Item2));

@@ -135,6 +135,18 @@ namespace WordsBrowser.Tests
 
                 Assert.Equal("яблочко", Stored("Translation.xml", 1).Element("TW").Value);
                 Assert.Equal("2", Stored("Repeats.xml", 1).Element("SR").Value);
+
+                // A first translation of a stored word keeps its example and source too.
+                OpenCard(frm, "pear", card =>
+                {
+                    card.txtTranslationWord.Text = "груша";
+                    card.txtWordSentence.Text = "A ripe pear.";
+                    Ui.WaitFor(() => card.cmbSrcs.Items.Count == 2);
+                    card.cmbSrcs.SelectedValue = 3L;
+                    card.AcceptButton.PerformClick();
+                });
+                Assert.Equal("A ripe pear.", Stored("Translation.xml", 2).Element("Sen").Value);
+                Assert.Equal("3", Stored("Translation.xml", 2).Element("SrcId").Value);
             });
         }
 

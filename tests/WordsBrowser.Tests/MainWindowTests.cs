@@ -9,7 +9,9 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using AK.WinForms.Utility.Tabs;
 using WordsBrowser.Common;
+using WordsBrowser.Data;
 using WordsBrowser.Extensions;
+using WordsBrowser.Models;
 using WordsBrowser.Properties;
 using Xunit;
 
@@ -56,7 +58,28 @@ namespace WordsBrowser.Tests
                 Ui.Field<ToolStripMenuItem>(tabs, "toolStripMenuItemCloseAll").PerformClick();
                 Assert.Empty(strip.Items.OfType<Tab>());
                 Assert.Null(tabs.SelectedControl);
+
+                // Clearing an event kept in the component's list drops its handlers only.
+                var browser = new KeyedEventBrowser();
+                browser.PageShown += (s, e) => { };
+                browser.ClearEvents("PageShown");
+                Assert.Null(browser.PageShownHandlers);
+                Assert.NotNull(KeyedEventBrowser.Key);
             });
+        }
+
+        private class KeyedEventBrowser : WebBrowser
+        {
+            private static readonly object EVENT_PAGESHOWN = new object();
+            public static readonly object Key = EVENT_PAGESHOWN;
+
+            public event System.EventHandler PageShown
+            {
+                add { Events.AddHandler(EVENT_PAGESHOWN, value); }
+                remove { Events.RemoveHandler(EVENT_PAGESHOWN, value); }
+            }
+
+            public System.Delegate PageShownHandlers => Events[Key];
         }
 
         [Fact]
@@ -100,6 +123,10 @@ namespace WordsBrowser.Tests
                 Ui.ClickCell(grid.Rows[1].Cells["HyperLink"], MouseButtons.Right);
                 Ui.WithMessages(DialogResult.OK, () => addItem.PerformClick());
 
+                // A right-click below the rows hands no word to the menu.
+                Ui.Click(grid, 20, grid.Height - 10, MouseButtons.Right);
+                Ui.WithMessages(DialogResult.OK, () => addItem.PerformClick());
+
                 Assert.Equal(new[] { TracingConsts.ADDTOTRACE_SUCCESS, TracingConsts.WORDEXISTS }, Ui.Messages);
                 var pear = (DictWordLink)grid.Rows[1].DataBoundItem;
                 var repeats = XDocument.Load(Ui.DataFile("Repeats.xml"));
@@ -107,6 +134,12 @@ namespace WordsBrowser.Tests
                 Assert.NotEqual(0L, pear.Id);
                 Assert.Equal(pear.Id.ToString(), repeats.Descendants("Id").Single().Value);
                 Assert.Equal("1", repeats.Descendants("SR").Single().Value);
+
+                // The refresh panel shows only where it is asked for.
+                Assert.True(Ui.Field<Panel>(dict, "pnDetails").Visible);
+                var plain = new ucDictionary();
+                main.Controls.Add(plain);
+                Assert.False(Ui.Field<Panel>(plain, "pnDetails").Visible);
             });
         }
 
@@ -125,6 +158,15 @@ namespace WordsBrowser.Tests
                 Assert.Equal(new[] { "http://example.org/", "http://example.org/page" }, links);
                 Favourite(main, 1).PerformClick();
                 Assert.Equal("http://example.org/page", CurrentBrowser(main).Url.ToString());
+
+                // A site renamed before the save is saved once, with its new name.
+                var sites = new SiteLinkService(new SiteLinkXmlFileDataAccessFactory());
+                var site = new SiteLink { Name = "c", Link = "http://example.org/c" };
+                sites.Add(site);
+                site.Name = "C";
+                sites.Update(site);
+                sites.SaveChanges();
+                Assert.Equal("C", XDocument.Load(Ui.DataFile("SiteLinks.xml")).Descendants("Name").Last().Value);
             });
         }
 

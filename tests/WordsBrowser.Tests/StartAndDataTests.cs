@@ -90,12 +90,21 @@ namespace WordsBrowser.Tests
         [Fact]
         public void ExamplePluginIsFoundAndParsesOnlyItsAddresses()
         {
-            var plugins = new TypesDiscoverer().GetAssemblyPatnTypeCollection(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins"));
+            // A folder that holds other files beside the plug-in.
+            var folder = Path.Combine(Path.GetTempPath(), "wbtests", Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins", "WiktionaryParser.dll"), Path.Combine(folder, "WiktionaryParser.dll"));
+            File.WriteAllText(Path.Combine(folder, "WiktionaryParser.dll.config"), "<configuration />");
+            var plugins = new TypesDiscoverer().GetAssemblyPatnTypeCollection(folder);
             Assert.Equal("WiktionaryParser.WiktionaryWordParser", plugins["Wiktionary"].Item1);
 
             var manager = new WordParserManager(new PluginWordParsersStorage(SettingsHelper.GetExePath()));
             Assert.Equal(new[] { "apple" }, manager.GetParsedWords("https://en.wiktionary.org/wiki/apple"));
             Assert.Empty(manager.GetParsedWords("https://example.org/wiki/apple"));
+
+            var storage = new PluginWordParsersStorage(SettingsHelper.GetExePath());
+            Assert.Single(storage.GetParsers(new[] { "Wiktionary" }));
+            Assert.Empty(storage.GetParsers(new string[0]));
         }
 
         [Fact]
@@ -106,9 +115,19 @@ namespace WordsBrowser.Tests
                 var service = new PeriodWordLinksService(new PeriodWordLinksXmlFileDataAccessFactory(new PeriodWordLinksXmlFileCreator("PeriodWordLinks.xml")));
                 var period = service.GetByDate(Seed.Day1);
                 period.WordLinks.Add(new WordLink { Word = "apple", Link = Seed.Wiki + "apple", ObjectState = ObjectState.Added });
+                period.WordLinks.Add(new WordLink { Word = "pear", Link = Seed.Wiki + "pear", ObjectState = ObjectState.Added });
                 service.Update(period);
                 service.SaveChanges();
                 Assert.Null(Stored("PeriodWordLinks.xml").Descendants("Id").FirstOrDefault());
+
+                // A link without an id is renamed alone, as the sources window renames one.
+                period = service.GetByDate(Seed.Day1);
+                var pear = period.WordLinks.First(wl => wl.Word == "pear");
+                pear.Word = "pears";
+                pear.ObjectState = ObjectState.Updated;
+                service.Update(period);
+                service.SaveChanges();
+                Assert.Equal(new[] { "apple", "pears" }, Stored("PeriodWordLinks.xml").Descendants("Word").Select(e => e.Value));
 
                 var ids = service.AddIdToWordLink(Seed.Day1, new WordLink { Word = "apple", Link = Seed.Wiki + "apple" }).ToList();
                 Assert.Equal(ids.Single().ToString(), Stored("PeriodWordLinks.xml").Descendants("Id").Single().Value);
@@ -116,6 +135,11 @@ namespace WordsBrowser.Tests
                 var stored = service.GetByDate(Seed.Day1);
                 service.DeleteWordLinksInPeriod(stored, stored.GetDictWordLinks(false).ToList());
                 Assert.Empty(Stored("PeriodWordLinks.xml").Descendants("WordLink"));
+
+                // A period is deleted by its day, whatever time its start carries.
+                service.Delete(new[] { new PeriodWordLinks { DateStart = Seed.Day1.AddHours(10) } });
+                service.SaveChanges();
+                Assert.Empty(Stored("PeriodWordLinks.xml").Elements("Period"));
             });
         }
 
@@ -130,6 +154,9 @@ namespace WordsBrowser.Tests
 
                 new RepeatsTracingAdder(repeats).AddInStore(word);
                 Assert.Equal("1", Stored("Repeats.xml").Descendants("SR").Single().Value);
+                var again = new RepeatsTracingAdder(repeats);
+                again.AddInStore(word);
+                Assert.Single(again.Errors);
                 word.SR = SpacedReps.Easy;
                 repeats.Update(word);
                 Assert.Equal("3", Stored("Repeats.xml").Descendants("SR").Single().Value);

@@ -213,11 +213,20 @@ namespace WordsBrowser.Tests
         {
             var grid = cell.DataGridView;
             var bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
-            var point = (IntPtr)((bounds.Y + bounds.Height / 2) << 16 | (bounds.X + bounds.Width / 2));
+            Click(grid, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, button);
+        }
+
+        /// <summary>
+        /// Clicks the point of the control with the button, through the window messages of a
+        /// user's click.
+        /// </summary>
+        public static void Click(Control control, int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            var point = (IntPtr)(y << 16 | x);
             var down = button == MouseButtons.Left ? 0x201 : 0x204;
             var keys = (IntPtr)(button == MouseButtons.Left ? 1 : 2);
-            Send(grid, down, keys, point);
-            Send(grid, down + 1, IntPtr.Zero, point);
+            Send(control, down, keys, point);
+            Send(control, down + 1, IntPtr.Zero, point);
             WaitFor(() => true);
         }
 

@@ -30,7 +30,7 @@ namespace WordsBrowser.Common
                 , (frmTestDict.CurRepeatType == RepeatWordsOrderType.All)
                 );
 
-            var editDWLDlg = new WordsBrowser.Cards.frmDictWordLink(idwlCard, repProvider, null);
+            using var editDWLDlg = new WordsBrowser.Cards.frmDictWordLink(idwlCard, repProvider, null);
             editDWLDlg.TopMost = true;
             if (editDWLDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -67,7 +67,7 @@ namespace WordsBrowser.Common
                 , DWLink, copyCardProps
                 ,shouldInitSR);
 
-            var editDWLDlg = new WordsBrowser.Cards.frmDictWordLink(idwlCard, repProvider, null);
+            using var editDWLDlg = new WordsBrowser.Cards.frmDictWordLink(idwlCard, repProvider, null);
             editDWLDlg.TopMost = true;
             if (editDWLDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -250,7 +250,7 @@ namespace WordsBrowser.Common
             var wordLinksTask = tf.StartNew(() =>
                 service.FlattenPeriodsToWordLinks(service.GetAllPeriodDates().Select(dt => service.GetByDate(dt)), true)
                 .ToList());
-            var editDWLDlg = new WordsBrowser.Cards.frmDictWordLink(idwlCard, repProvider, wordLinksTask);
+            using var editDWLDlg = new WordsBrowser.Cards.frmDictWordLink(idwlCard, repProvider, wordLinksTask);
             editDWLDlg.TopMost = true;
             if (editDWLDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {

@@ -175,10 +175,11 @@ namespace WordsBrowser.Common
                 throw new ArgumentException("ID слова, к которому добавляется перевод, должен существовать.");
             }
 
-            // Unlike the batch overload, this one sets neither Sentence nor SourceId.
             Translation translation = new Translation(addWl, DateTime.Now)
             {
                 TranslationWord = _translate,
+                Sentence = _sentence,
+                SourceId = _srcId,
                 ObjectState = AK.Data.ObjectState.Added
             };
             try

@@ -40,7 +40,7 @@ namespace WordsBrowser.Data
 
         public override void Delete(IEnumerable<PeriodWordLinks> items)
         {
-            base.Delete(items, (stored, it) => stored.DateStart == it.DateStart).ToList()
+            base.Delete(items, (stored, it) => stored.DateStart == it.DateStart.Date).ToList()
                 .ForEach(p => p.ObjectState = ObjectState.Deleted);
         }
     }

@@ -121,8 +121,8 @@ namespace WordsBrowser.Data
                     }
 
 
-                    // Updates are matched by id alone, so entries with no Id element can only be
-                    // updated by an incoming entry whose id is 0.
+                    // Updates are matched by id; an entry with no Id element is matched by its
+                    // link, which an update keeps, so only that entry takes the new word.
                     var updwl = updper.WordLinks.Where(wl => wl.ObjectState == ObjectState.Updated);
 
                     if (updwl.Count() > 0)
@@ -131,8 +131,8 @@ namespace WordsBrowser.Data
                         // just skips the loop.
                         var bm = xperiod.Elements("WordLink").
                             Join(updwl,
-                                 wl => (wl.Element("Id") != null ? wl.Element("Id").Value : 0.ToString()),
-                                 updWL => updWL.Id.ToString(),
+                                 wl => (wl.Element("Id") != null ? wl.Element("Id").Value : wl.Element("Link").Value),
+                                 updWL => updWL.Id != 0L ? updWL.Id.ToString() : updWL.Link,
                                  (wl, updWL) => new { XElem = wl, NewName = updWL.Word, IsSite = updWL.IsSite });
 
                         if (bm != null)
@@ -167,12 +167,11 @@ namespace WordsBrowser.Data
             //Удаляем периоды
             if (del.Count() > 0)
             {
-                // Deleted periods are compared with DateStart as given, not reset to midnight, so
-                // a start date carrying a time of day matches nothing.
+                // Deleted periods are compared by day, as updated ones are.
                 var d = xRoot.Elements("Period").
                     Join(del,
                          e => DateTime.Parse(e.Element("DateStart").Value).ResetToMidnight(),
-                         delPeriod => delPeriod.DateStart,
+                         delPeriod => delPeriod.DateStart.ResetToMidnight(),
                          (e, delPeriod) => e);
                 d.Remove();
             }

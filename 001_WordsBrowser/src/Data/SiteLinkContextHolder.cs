@@ -21,7 +21,9 @@ namespace WordsBrowser.Data
             // The base update finds the stored item with the same Link, so changing a link updates
             // nothing under the new value.
             var updItem = base.Update(item, (sl, it) => sl.Link == it.Link);
-            updItem.ObjectState = ObjectState.Updated;
+            // A link that is not saved yet stays added, so the next save writes it.
+            if (updItem.ObjectState != ObjectState.Added)
+                updItem.ObjectState = ObjectState.Updated;
         }
 
         public override void Delete(IEnumerable<SiteLink> items)

@@ -19,24 +19,19 @@ namespace WordsBrowser.Data
         #region Save
         /// <summary>
         /// Loads the file, runs the operation on the root and writes the file only when the
-        /// operation returns true. Any exception is swallowed, so failed loads and saves go
-        /// unreported to the caller.
+        /// operation returns true; returns whether it wrote. A failed load, operation or save
+        /// throws to the caller.
         /// </summary>
-        public void XmlSave(Func<XElement, bool> operation)
+        public bool XmlSave(Func<XElement, bool> operation)
         {
-            try
-            {
-                var document = this.GetXDocument();
+            var document = this.GetXDocument();
 
-                if (operation(document.Root))
-                {
-                    document.Save(_fileProvider.GetFullFileName());
-                }
-            }
-            catch (Exception)
+            if (operation(document.Root))
             {
-
+                document.Save(_fileProvider.GetFullFileName());
+                return true;
             }
+            return false;
         }
         public bool IsWordExists(long Id, DateTime startDate)
         {
@@ -60,9 +55,8 @@ namespace WordsBrowser.Data
 
         public bool Delete(DictWordLink dwl)
         {
-            // Always returns true, even when no matching word was found or the save failed.
-            XmlSave(GetDelete(dwl));
-            return true;
+            // False when no matching word was found.
+            return XmlSave(GetDelete(dwl));
         }
         public void Delete(IEnumerable<DictWordLink> dwls)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
+using System.ComponentModel;
 
 namespace WordsBrowser.Extensions
 {
@@ -29,9 +30,16 @@ namespace WordsBrowser.Extensions
             if (field == null)
                 return;
             
-            // For an EVENT_ key field this overwrites the key object, not the handler list, so
-            // that case may not remove handlers.
-            field.SetValue(browser, null);
+            // A delegate field holds the handlers itself; an EVENT_ key field only names them in
+            // the component's Events list, so they are removed there and the key stays.
+            if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+            {
+                field.SetValue(browser, null);
+                return;
+            }
+            var events = (EventHandlerList)typeof(Component).GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(browser, null);
+            var key = field.GetValue(browser);
+            events.RemoveHandler(key, events[key]);
         }
 
 

@@ -96,7 +96,7 @@ namespace WordsBrowser.Extensions
             var imageTaskWaitingTask = fillNoImageTask.ContinueWith(t =>
             {
                 imageTask.Wait();
-            });
+            }, TaskContinuationOptions.OnlyOnRanToCompletion);
 
                 // Stores and applies icons on the UI thread; skipped if the fill or the icon wait
                 // failed.

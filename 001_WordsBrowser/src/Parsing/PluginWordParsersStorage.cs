@@ -19,9 +19,8 @@ namespace WordsBrowser.Parsing
 
    
     /// <summary>
-    /// Loads any requested plugin that is not loaded yet. The result lists every parser that is
-    /// loaded, including ones loaded earlier and not in parsersInUse. Selection is lazy, so the
-    /// dictionary is read when the result is enumerated.
+    /// Loads any requested plugin that is not loaded yet. The result lists only the loaded parsers
+    /// in parsersInUse. Selection is lazy, so the dictionary is read when the result is enumerated.
     /// </summary>
     public IEnumerable<Tuple<string, IWordParser>> GetParsers(IEnumerable<string> parsersInUse)
     {
@@ -33,7 +32,7 @@ namespace WordsBrowser.Parsing
         }
       }
 
-      return _parserDictionary.Select(kvp => new Tuple<string, IWordParser>(kvp.Key, kvp.Value.Item1));
+      return _parserDictionary.Where(kvp => parsersInUse.Contains(kvp.Key)).Select(kvp => new Tuple<string, IWordParser>(kvp.Key, kvp.Value.Item1));
     }
 
     /// <summary>
@@ -60,14 +59,20 @@ namespace WordsBrowser.Parsing
       {
         if (_pluginsNameTypePathDictionary == null)
         {
-          // Plugin discovery runs in a temporary domain that is unloaded right afterwards, so the
-          // scanned assemblies are not kept loaded. The result is cached for the life of this
-          // object.
+          // Plugin discovery runs in a temporary domain that is unloaded right afterwards, even
+          // when discovery throws, so the scanned assemblies are not kept loaded. The result is
+          // cached for the life of this object.
           var pluginDomain = AppDomain.CreateDomain("PluginDomain");
-          var commonDllFile = System.IO.Path.Combine(_exePath, "WordsBrowser.Common.dll");
-          var td = (TypesDiscoverer)pluginDomain.CreateInstanceFromAndUnwrap(commonDllFile, "WordsBrowser.Common.TypesDiscoverer");
-          _pluginsNameTypePathDictionary = td.GetAssemblyPatnTypeCollection(System.IO.Path.Combine(_exePath, "Plugins"));
-          AppDomain.Unload(pluginDomain);
+          try
+          {
+            var commonDllFile = System.IO.Path.Combine(_exePath, "WordsBrowser.Common.dll");
+            var td = (TypesDiscoverer)pluginDomain.CreateInstanceFromAndUnwrap(commonDllFile, "WordsBrowser.Common.TypesDiscoverer");
+            _pluginsNameTypePathDictionary = td.GetAssemblyPatnTypeCollection(System.IO.Path.Combine(_exePath, "Plugins"));
+          }
+          finally
+          {
+            AppDomain.Unload(pluginDomain);
+          }
         }
 
         return _pluginsNameTypePathDictionary;
