@@ -12,7 +12,7 @@ namespace WordsBrowser.Common
     /// </summary>
     public class TypesDiscoverer : MarshalByRefObject
     {
-        public Dictionary<string, Tuple<string, string>> GetAssemblyPatnTypeCollection(string pluginDir)
+        public Dictionary<string, Tuple<string, string>> GetAssemblyPathTypeCollection(string pluginDir)
         {
             // Only the assemblies in the folder are loaded; keys are descriptions, so two add-ins
             // with the same description make ToDictionary throw.

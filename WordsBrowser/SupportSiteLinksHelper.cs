@@ -36,10 +36,10 @@ namespace WordsBrowser
         public IOrderedEnumerable<Tuple<SiteLink, int>> GetSupportSiteLinkTuplesOrdered()
         {
             // OrderBy is stable, so parsers with equal sort numbers keep their input order.
-            return GetSupportedSiteLinksEx2().OrderBy(tpl => tpl.Item2);
+            return GetSupportedSiteLinkTuples().OrderBy(tpl => tpl.Item2);
         }
 
-        public IEnumerable<Tuple<SiteLink, int>> GetSupportedSiteLinksEx2()
+        public IEnumerable<Tuple<SiteLink, int>> GetSupportedSiteLinkTuples()
         {
             var parsersWithSites = GetParsersWithSites();
 

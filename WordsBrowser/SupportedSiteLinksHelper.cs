@@ -47,7 +47,7 @@ namespace WordsBrowser
         /// Unlike GetSupportedSiteLinks, keeps the parser order and returns the rank with each
         /// site.
         /// </summary>
-        public IEnumerable<Tuple<SiteLink, int>> GetSupportedSiteLinksEx2()
+        public IEnumerable<Tuple<SiteLink, int>> GetSupportedSiteLinkTuples()
         {
             var pluginsWithSite = GetPluginsWithSite();
 

@@ -36,7 +36,7 @@ namespace WordsBrowser
         PeriodWordLinks _pWL;
        
         IRepeatQueryProvider _repeatQueryProvider;
-        ITranslateQueryProvider _traslateQueryProvider; 
+        ITranslateQueryProvider _translateQueryProvider; 
         IPeriodWordLinksService _service;
         
         bool _isFindOnSiteButtonInit;
@@ -70,19 +70,19 @@ namespace WordsBrowser
         }
 
         public frmDictionary(IPeriodWordLinksService service, IRepeatQueryProvider repeatQueryProvider,
-            ITranslateQueryProvider traslateQueryProvider, InitSiteImagesDTO siteImagesDTO)
-            : this(service, null, repeatQueryProvider, traslateQueryProvider, siteImagesDTO)
+            ITranslateQueryProvider translateQueryProvider, InitSiteImagesDTO siteImagesDTO)
+            : this(service, null, repeatQueryProvider, translateQueryProvider, siteImagesDTO)
         {
         }
         
         public frmDictionary(IPeriodWordLinksService service, PeriodWordLinks pWL, IRepeatQueryProvider repeatQueryProvider,
-            ITranslateQueryProvider traslateQueryProvider, InitSiteImagesDTO siteImagesDTO)
+            ITranslateQueryProvider translateQueryProvider, InitSiteImagesDTO siteImagesDTO)
             : this()
         {
             _service = service;
             
             _repeatQueryProvider = repeatQueryProvider;
-            _traslateQueryProvider = traslateQueryProvider;
+            _translateQueryProvider = translateQueryProvider;
 
             _siteImagesDTO = siteImagesDTO;
 
@@ -108,8 +108,8 @@ namespace WordsBrowser
             cmbTracebleType.SelectedValue = (short)0;
 
             // The order matters: the host list is built from _source, and the grid filters that
-            // same source, so RefreshSorce has to run first.
-            RefreshSorce();
+            // same source, so RefreshSource has to run first.
+            RefreshSource();
             ResetHostFilter();
             RefreshGrid();
             // This is captured on the UI thread. Continuations that touch the drop-down menu are
@@ -140,7 +140,7 @@ namespace WordsBrowser
                 // The last argument is true only in the All and With-translation modes; it depends
                 // on the repeat type chosen when the edit starts.
                 var result = FrmDictionaryHelper.EditDictWordLink(_service,
-                    _repeatQueryProvider, _traslateQueryProvider, e1.DWLink,
+                    _repeatQueryProvider, _translateQueryProvider, e1.DWLink,
                     (CurRepeatType == RepeatWordsOrderType.All
                     || CurRepeatType == RepeatWordsOrderType.WithTranslateOrSentence));
 
@@ -163,7 +163,7 @@ namespace WordsBrowser
                     // see an edit that was only half saved.
                     if (!result.CurObj.TranslateEquals(result.IniObj))
                     {
-                        var transResult = _traslateQueryProvider.UpdateTranslate2(this.Source, _service, result.CurObj, result.IniObj);
+                        var transResult = _translateQueryProvider.UpdateTranslate2(this.Source, _service, result.CurObj, result.IniObj);
                         if (transResult.Errors.Count > 0)
                         {
                             MsgBoxHelper.MsgErr(transResult.Errors, "При добавлении в хранилище переводов");
@@ -214,14 +214,14 @@ namespace WordsBrowser
 
         private void IniLayout()
         {
-            var _grid = selGrid.DataGrid;
-            var lay = new GridLayout(_grid);
-            _grid.AllowUserToAddRows = false;
-            _grid.AllowUserToDeleteRows = false;
+            var grid = selGrid.DataGrid;
+            var lay = new GridLayout(grid);
+            grid.AllowUserToAddRows = false;
+            grid.AllowUserToDeleteRows = false;
 
             // Column 0 is the check box column and stays editable; every other column is
             // read-only.
-            foreach (var col in _grid.Columns.Cast<DataGridViewColumn>().Where(col => col.Index != 0))
+            foreach (var col in grid.Columns.Cast<DataGridViewColumn>().Where(col => col.Index != 0))
             {
                 col.ReadOnly = true;
             }
@@ -341,9 +341,9 @@ namespace WordsBrowser
             selGrid.DataGrid.Refresh();
         }
 
-        private void RefreshSorceAndGrid()
+        private void RefreshSourceAndGrid()
         {
-            RefreshSorce();
+            RefreshSource();
             RefreshGrid();
         }
 
@@ -393,7 +393,7 @@ namespace WordsBrowser
         /// Reloads _source for the current mode and repeat type. An unknown repeat type leaves
         /// _source as it was; an unknown mode throws.
         /// </summary>
-        private void RefreshSorce()
+        private void RefreshSource()
         {
             switch (_mode)
             {
@@ -409,7 +409,7 @@ namespace WordsBrowser
                             _source = _service.GetFilteredDictWordLinks(wlist);
                             break;
                         case RepeatWordsOrderType.WithTranslateOrSentence:
-                            var translatedDWLC = _service.GetDWLCardsWithTranslation(_traslateQueryProvider.GetTranslatedAll());
+                            var translatedDWLC = _service.GetDWLCardsWithTranslation(_translateQueryProvider.GetTranslatedAll());
 
                             // The translation cards are projected to plain word links sorted by
                             // word. Only Id, Link, Word and StartDate are carried over, so the
@@ -436,7 +436,7 @@ namespace WordsBrowser
                             break;
                         case RepeatWordsOrderType.WithTranslateOrSentence:
                             
-                            var translatedDWLC = _service.GetDWLCardsWithTranslation(_traslateQueryProvider.GetTranslated(new List<DateTime> { _pWL.DateStart }));
+                            var translatedDWLC = _service.GetDWLCardsWithTranslation(_translateQueryProvider.GetTranslated(new List<DateTime> { _pWL.DateStart }));
 
                             _source = translatedDWLC.OrderBy(dwl => dwl.Word)
                                 .Select(dwlc => new DictWordLink { Id = dwlc.Id, Link = dwlc.Link, Word = dwlc.Word, StartDate = dwlc.StartDate }).ToList();
@@ -560,7 +560,7 @@ namespace WordsBrowser
                 // the source is rebuilt from it.
                 _pWL = _service.GetByDate(_pWL.DateStart);
             }
-            RefreshSorceAndGrid();
+            RefreshSourceAndGrid();
             SetPanelEnabled(false);
         }
 
@@ -591,7 +591,7 @@ namespace WordsBrowser
             try
             {
                 _repeatQueryProvider.Delete(GetCheckedWords());
-                RefreshSorceAndGrid();
+                RefreshSourceAndGrid();
                 pnDelFromTraceable.Enabled = false;
                 pnDel.Enabled = false;
                 pnShow.Enabled = false;
@@ -633,7 +633,7 @@ namespace WordsBrowser
             try
             {
                 _repeatQueryProvider.Delete(DeletedDictWordLinks.Where(dd => dd.Id != 0));
-                _traslateQueryProvider.Delete(DeletedDictWordLinks.Where(dd => dd.Id != 0));
+                _translateQueryProvider.Delete(DeletedDictWordLinks.Where(dd => dd.Id != 0));
                 _service.DeleteWordLinksInPeriod(pWL, DeletedDictWordLinks);
                 OnAfterDelete(new AfterDeleteArgs(pWL));
             }
@@ -714,7 +714,7 @@ namespace WordsBrowser
 
             SetRepeatTypeDependantControlsParams();
             cmbHosts.Items.Clear();
-            RefreshSorce();
+            RefreshSource();
             ResetHostFilter();
             RefreshGrid();
             SetPanelEnabled(this.selGrid.GetCountSel() > 0);

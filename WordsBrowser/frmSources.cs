@@ -104,7 +104,7 @@ namespace WordsBrowser
             }
             // The source is loaded here, before Load runs, so the grid already has columns when
             // the link column is added in frmSources_Load.
-            RefreshSorceAndGrid();
+            RefreshSourceAndGrid();
         }
 
         private void frmSources_Load(object sender, EventArgs e)
@@ -122,13 +122,13 @@ namespace WordsBrowser
             };
         }
         
-        private void RefreshSorceAndGrid()
+        private void RefreshSourceAndGrid()
         {
-            RefreshSorce();
+            RefreshSource();
             RefreshGrid();
         }
 
-        private void RefreshSorce()
+        private void RefreshSource()
         {
            switch(_mode)
             {
@@ -386,7 +386,7 @@ namespace WordsBrowser
                 // edits just saved, not the stale copy passed in.
                 _pWL = _service.GetByDate(_pWL.DateStart);
             }
-            RefreshSorceAndGrid();
+            RefreshSourceAndGrid();
             // The rebuilt grid has nothing checked, so the actions for checked rows are disabled
             // to match.
             SetPanelEnabled(false);

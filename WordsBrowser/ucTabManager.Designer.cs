@@ -19,7 +19,7 @@ namespace WordsBrowser
         {
             this.MainTabStrip = new AK.WinForms.Utility.Tabs.TabStrip();
             this.toolStripMenuItemAddFavor = new System.Windows.Forms.ToolStripMenuItem();
-            this.testToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.closeTabToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItemCloseAll = new System.Windows.Forms.ToolStripMenuItem();
             this.tabPageSwitcher2 = new AK.WinForms.Utility.Tabs.TabPageSwitcher();
             this.MainTabStrip.SuspendLayout();
@@ -31,7 +31,7 @@ namespace WordsBrowser
             this.MainTabStrip.AutoSize = false;
             this.MainTabStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripMenuItemAddFavor,
-            this.testToolStripMenuItem,
+            this.closeTabToolStripMenuItem,
             this.toolStripMenuItemCloseAll});
             this.MainTabStrip.Location = new System.Drawing.Point(0, 0);
             this.MainTabStrip.Name = "MainTabStrip";
@@ -54,17 +54,17 @@ namespace WordsBrowser
             this.toolStripMenuItemAddFavor.Text = "toolStripMenuItem1";
             this.toolStripMenuItemAddFavor.Click += new System.EventHandler(this.toolStripMenuItemAddFavor_Click);
             // 
-            // testToolStripMenuItem
+            // closeTabToolStripMenuItem
             // 
-            this.testToolStripMenuItem.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            this.testToolStripMenuItem.AutoSize = false;
-            this.testToolStripMenuItem.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.testToolStripMenuItem.Image = global::WordsBrowser.Properties.Resources.CloseTab;
-            this.testToolStripMenuItem.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.testToolStripMenuItem.Name = "testToolStripMenuItem";
-            this.testToolStripMenuItem.Size = new System.Drawing.Size(15, 16);
-            this.testToolStripMenuItem.Text = "Test";
-            this.testToolStripMenuItem.Click += new System.EventHandler(this.testToolStripMenuItem_Click);
+            this.closeTabToolStripMenuItem.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            this.closeTabToolStripMenuItem.AutoSize = false;
+            this.closeTabToolStripMenuItem.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.closeTabToolStripMenuItem.Image = global::WordsBrowser.Properties.Resources.CloseTab;
+            this.closeTabToolStripMenuItem.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.closeTabToolStripMenuItem.Name = "closeTabToolStripMenuItem";
+            this.closeTabToolStripMenuItem.Size = new System.Drawing.Size(15, 16);
+            this.closeTabToolStripMenuItem.Text = "Test";
+            this.closeTabToolStripMenuItem.Click += new System.EventHandler(this.closeTabToolStripMenuItem_Click);
             // 
             // toolStripMenuItemCloseAll
             // 
@@ -107,7 +107,7 @@ namespace WordsBrowser
 
         private AK.WinForms.Utility.Tabs.TabPageSwitcher tabPageSwitcher2;
         private AK.WinForms.Utility.Tabs.TabStrip MainTabStrip;
-        private System.Windows.Forms.ToolStripMenuItem testToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem closeTabToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemCloseAll;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemAddFavor;
     }

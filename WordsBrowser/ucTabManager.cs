@@ -125,7 +125,7 @@ namespace WordsBrowser
         {
             // Keeps the close button two pixels shorter than the strip's client height so it stays
             // inside the strip when resized.
-            testToolStripMenuItem.Height = MainTabStrip.DisplayRectangle.Height - 2;
+            closeTabToolStripMenuItem.Height = MainTabStrip.DisplayRectangle.Height - 2;
         }
 
         private void MainTabStrip_SelectedTabChanging(object sender, TabStripCancelEventArgs e)
@@ -202,7 +202,7 @@ namespace WordsBrowser
         }
 
         // close the current tab
-        private void testToolStripMenuItem_Click(object sender, EventArgs e)
+        private void closeTabToolStripMenuItem_Click(object sender, EventArgs e)
         {
             actCloseTab_OnExecute();
         }

@@ -19,7 +19,7 @@ namespace WordsBrowser.Common
     {
 	#region("Старый")
          [Obsolete]
-        public static EditDWLResult EditDictWordLink(this WordsBrowser.frmDictionary frmTestDict,
+        public static EditDWLResult EditDictWordLink(this WordsBrowser.frmDictionary frmDict,
             WordsBrowser.Data.IPeriodWordLinksService service,
             WordsBrowser.Data.IRepeatQueryProvider repProvider,
             WordsBrowser.DictWordLink DWLink)
@@ -27,7 +27,7 @@ namespace WordsBrowser.Common
             string[] copyCardProps = frmDictWordLink.CopyCardProps;
             DictWordLinkCard idwlCard = FrmDictionaryHelper.GetCreatedDictWordLinkCard(repProvider
                 , DWLink, copyCardProps
-                , (frmTestDict.CurRepeatType == RepeatWordsOrderType.All)
+                , (frmDict.CurRepeatType == RepeatWordsOrderType.All)
                 );
 
             using var editDWLDlg = new WordsBrowser.Cards.frmDictWordLink(idwlCard, repProvider, null);
@@ -152,20 +152,20 @@ namespace WordsBrowser.Common
             return result;
         }
          [Obsolete]
-        public static void UpdateOrDeleteTraceable( this WordsBrowser.frmDictionary frmTestDict,
+        public static void UpdateOrDeleteTraceable( this WordsBrowser.frmDictionary frmDict,
             WordsBrowser.Data.IPeriodWordLinksService service, WordsBrowser.Data.IRepeatQueryProvider repProvider,
            WordsBrowser.DictWordLink DWLink, 
            WordsBrowser.DictWordLink InitObject)
         {
             // In the Traceable view, an SR of 0 also removes the word from the grid source,
             // because that view lists only traced words.
-            if (frmTestDict.CurRepeatType == RepeatWordsOrderType.Traceable)
+            if (frmDict.CurRepeatType == RepeatWordsOrderType.Traceable)
             {
                 if (DWLink.SR == 0)
                 {
                     repProvider.Delete(DWLink);
-                    frmTestDict.Source.Remove(DWLink);
-                    frmTestDict.RefreshGrid();
+                    frmDict.Source.Remove(DWLink);
+                    frmDict.RefreshGrid();
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace WordsBrowser.Common
                     var tracing = new RepeatsTracing(service
                         , repProvider);
 
-                    var dwlWithSameName = frmTestDict.Source.GetDictWordLinksWithSameParams(DWLink);
+                    var dwlWithSameName = frmDict.Source.GetDictWordLinksWithSameParams(DWLink);
                     tracing.AddTraceable(DWLink, dwlWithSameName);
                     if (tracing.Errors.Count > 0)
                     {
@@ -198,7 +198,7 @@ namespace WordsBrowser.Common
                     }
                 }
             }
-            frmTestDict.UpdateMainGrid();
+            frmDict.UpdateMainGrid();
         }
 	#endregion
 

@@ -38,11 +38,11 @@ namespace WordsBrowser.Data
 
             if (newStoreItems.Count() > 0)
             {
-                foreach (SiteLink newPeriod in newStoreItems)
+                foreach (SiteLink newSiteLink in newStoreItems)
                 {
                     XElement newElement = new XElement("SiteLink",
-                        new XElement("Name", newPeriod.Name),
-                        new XElement("Link", newPeriod.Link)
+                        new XElement("Name", newSiteLink.Name),
+                        new XElement("Link", newSiteLink.Link)
                         );
                     root.Add(newElement);
                 }
@@ -52,21 +52,21 @@ namespace WordsBrowser.Data
             {
                 // Updates are matched by trimmed Link, so a link can be renamed but not changed;
                 // the new Name is what gets written.
-                var updPeriods = root.Elements("SiteLink")
+                var updSiteLinks = root.Elements("SiteLink")
                     .Join(updatedStoreItems, e => e.Element("Link").Value.Trim(), upd => upd.Link.Trim(),
                         (e, upd) => new { e=e, upd=upd })
                     .GroupBy(b => b.e.Element("Link").Value.Trim(), b => b.e)
                     .Select(grouping => grouping);
 
-                foreach (SiteLink updPeriod in updatedStoreItems)
+                foreach (SiteLink updSiteLink in updatedStoreItems)
                 {
                     // Single throws when no file element has this link, so an update whose link is
                     // missing from the file fails with an exception.
-                    var pair = updPeriods.Single(g => g.Key == updPeriod.Link.Trim());
+                    var pair = updSiteLinks.Single(g => g.Key == updSiteLink.Link.Trim());
                     var elGroup = pair.FirstOrDefault();
                     if (elGroup == null)
                         throw new ApplicationException("Не найден элемент для изменения!");
-                    elGroup.Element("Name").Value = updPeriod.Name;
+                    elGroup.Element("Name").Value = updSiteLink.Name;
                 }
             }
 

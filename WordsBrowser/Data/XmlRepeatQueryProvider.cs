@@ -42,7 +42,7 @@ namespace WordsBrowser.Data
                         // started at different times on the same day share one Period.
                         repeatPeriod = new XElement("Period",
                                                     new XAttribute("DateStart", dwl.StartDate.ResetToMidnight().ToShortDateString()),
-                                                    GetNewWordElement2(dwl));
+                                                    GetNewWordElement(dwl));
                         root.Add(repeatPeriod);
                     }
                     else
@@ -53,7 +53,7 @@ namespace WordsBrowser.Data
                         {
                             throw new ApplicationException("В данном периоде слово с таким Id уже существует!");
                         }
-                        repeatPeriod.Add(GetNewWordElement2(dwl));
+                        repeatPeriod.Add(GetNewWordElement(dwl));
                     }
 
                     // The delegate returns true so that XmlSave writes the document.
@@ -85,7 +85,7 @@ namespace WordsBrowser.Data
             throw new NotSupportedException();
         }
 
-        private XElement GetNewWordElement2(WordsBrowser.Models.Repeat dwlr)
+        private XElement GetNewWordElement(WordsBrowser.Models.Repeat dwlr)
         {
             return new XElement("Word",
                           new XElement("Id", dwlr.Id),

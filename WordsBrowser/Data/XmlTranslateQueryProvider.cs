@@ -47,7 +47,7 @@ namespace WordsBrowser.Data
             // the same day finds this period.
             xNode = new XElement("Period",
               new XAttribute("DateStart", dwl.StartDate.ResetToMidnight().ToShortDateString()),
-              GetNewWordElement2(dwl));
+              GetNewWordElement(dwl));
 
             root.Add(xNode);
           }
@@ -58,7 +58,7 @@ namespace WordsBrowser.Data
               throw new ApplicationException(
                 "В данном периоде слово с таким Id уже существует!");
 
-            xNode.Add(GetNewWordElement2(dwl));
+            xNode.Add(GetNewWordElement(dwl));
           }
 
           return true;
@@ -201,7 +201,7 @@ namespace WordsBrowser.Data
     /// </summary>
     /// <param name="dwlr"></param>
     /// <returns></returns>
-    private XElement GetNewWordElement2(Translation dwlr)
+    private XElement GetNewWordElement(Translation dwlr)
     {
       XElement wordElement
         = new XElement("Word",

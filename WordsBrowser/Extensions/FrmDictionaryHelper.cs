@@ -61,19 +61,19 @@ namespace WordsBrowser.Extensions
         }
 
         [Obsolete]
-        public static void UpdateOrDeleteTraceable(this frmDictionary frmTestDict, IPeriodWordLinksService service,
+        public static void UpdateOrDeleteTraceable(this frmDictionary frmDict, IPeriodWordLinksService service,
                                                    IRepeatQueryProvider repProvider, DictWordLink DWLink,
                                                    DictWordLink InitObject)
         {
             // In the Traceable view a word whose SR is On is deleted from tracking and also
             // removed from the shown list, whatever its original SR was.
-            if (frmTestDict.CurRepeatType == RepeatWordsOrderType.Traceable)
+            if (frmDict.CurRepeatType == RepeatWordsOrderType.Traceable)
             {
                 if (DWLink.SR == SpacedReps.On)
                 {
                     repProvider.Delete(DWLink);
-                    frmTestDict.Source.Remove(DWLink);
-                    frmTestDict.RefreshGrid();
+                    frmDict.Source.Remove(DWLink);
+                    frmDict.RefreshGrid();
                 }
                 else
                 {
@@ -97,7 +97,7 @@ namespace WordsBrowser.Extensions
                 {
                     var repTracer = new RepeatsTracing(service, repProvider);
 
-                    var objs = frmTestDict.Source.GetDictWordLinksWithSameParams(DWLink);
+                    var objs = frmDict.Source.GetDictWordLinksWithSameParams(DWLink);
                     repTracer.AddTraceable(DWLink, objs);
 
                     if (repTracer.Errors.Count > 0)
@@ -105,7 +105,7 @@ namespace WordsBrowser.Extensions
                 }
             }
             // The main grid is refreshed on every path, including after tracing errors.
-            frmTestDict.UpdateMainGrid();
+            frmDict.UpdateMainGrid();
         }
 
         public static DictWordLinkCard GetCreatedDictWordLinkCard(IRepeatQueryProvider repProvider, DictWordLink DWLink,
@@ -165,13 +165,13 @@ namespace WordsBrowser.Extensions
         }
 
         [Obsolete] // Использовать метод EditDictWordLink. Создает жесткую зависимость от виндоус форм
-        public static EditDWLResult EditDictWordLink(this frmDictionary frmTestDict, IPeriodWordLinksService service,
+        public static EditDWLResult EditDictWordLink(this frmDictionary frmDict, IPeriodWordLinksService service,
                                                      IRepeatQueryProvider repProvider, DictWordLink DWLink)
         {
             var includeProps = frmDictWordLink.CopyCardProps;
             // The stored SR is loaded only in the All view.
             var eDWLink = GetCreatedDictWordLinkCard(repProvider, DWLink, includeProps,
-                                                     frmTestDict.CurRepeatType == RepeatWordsOrderType.All);
+                                                     frmDict.CurRepeatType == RepeatWordsOrderType.All);
 
             var frmDWLink = new frmDictWordLink(eDWLink);
             frmDWLink.TopMost = true;

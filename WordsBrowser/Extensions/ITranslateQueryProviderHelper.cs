@@ -8,7 +8,7 @@ namespace WordsBrowser.Extensions
 {
   public static class ITranslateQueryProviderHelper
   {
-    public static EditTranslateResult UpdateTranslate2(this ITranslateQueryProvider traslateQueryProvider,
+    public static EditTranslateResult UpdateTranslate2(this ITranslateQueryProvider translateQueryProvider,
             IList<DictWordLink> source, IPeriodWordLinksService service, DictWordLinkCard DWLink, DictWordLinkCard InitObject)
     {
       EditTranslateResult resultUnit = null;
@@ -18,7 +18,7 @@ namespace WordsBrowser.Extensions
       // matching entry in its period.
       if (InitObject.Id == 0)
       { 
-        var helper = new AddWordsHelper(service, new TranslateStoreAdder(traslateQueryProvider,
+        var helper = new AddWordsHelper(service, new TranslateStoreAdder(translateQueryProvider,
           DWLink.Translate, DWLink.Sentence, DWLink.SourceId));
 
         var dwlrGroup = source.GetDictWordLinksWithSameParams(DWLink);
@@ -28,15 +28,15 @@ namespace WordsBrowser.Extensions
         state = helper.Errors.Count > 0 ? ObjectState.Unchanged : ObjectState.Added;
         resultUnit = new EditTranslateResult { State = state, DWLink = DWLink, Errors = helper.Errors, IDs = ids };
       }
-      else if (traslateQueryProvider.IsWordExists(InitObject.Id, InitObject.StartDate))
+      else if (translateQueryProvider.IsWordExists(InitObject.Id, InitObject.StartDate))
       {
-        traslateQueryProvider.Update(DWLink, DWLink.Translate, DWLink.Sentence, DWLink.SourceId);
+        translateQueryProvider.Update(DWLink, DWLink.Translate, DWLink.Sentence, DWLink.SourceId);
         state = ObjectState.Changed;
         resultUnit = new EditTranslateResult { DWLink = DWLink, State = ObjectState.Changed, Errors = new List<System.Exception>() };
       }
       else // add new word to analysis but setting all other params same as org
       {
-        var helper = new AddWordsHelper(service, new TranslateStoreAdder(traslateQueryProvider,
+        var helper = new AddWordsHelper(service, new TranslateStoreAdder(translateQueryProvider,
          DWLink.Translate, DWLink.Sentence, DWLink.SourceId));
         
         var id = helper.AddWord(DWLink);
@@ -49,7 +49,7 @@ namespace WordsBrowser.Extensions
     }
 
     [System.Obsolete]
-    public static ObjectState UpdateTranslate(this ITranslateQueryProvider traslateQueryProvider,
+    public static ObjectState UpdateTranslate(this ITranslateQueryProvider translateQueryProvider,
         IList<DictWordLink> source, IPeriodWordLinksService service, DictWordLinkCard DWLink, DictWordLinkCard InitObject)
     {
       ObjectState state = ObjectState.Unchanged;
@@ -58,7 +58,7 @@ namespace WordsBrowser.Extensions
       // checks for a zero ID.
       if (InitObject.Translate == null)
       {
-        var helper = new AddWordsHelper(service, new TranslateStoreAdder(traslateQueryProvider,
+        var helper = new AddWordsHelper(service, new TranslateStoreAdder(translateQueryProvider,
           DWLink.Translate, DWLink.Sentence, DWLink.SourceId));
 
         var dwlrGroup = source.GetDictWordLinksWithSameParams(DWLink);
@@ -75,14 +75,14 @@ namespace WordsBrowser.Extensions
       }
       else
       {
-        traslateQueryProvider.Update(DWLink, DWLink.Translate, DWLink.Sentence, DWLink.SourceId);
+        translateQueryProvider.Update(DWLink, DWLink.Translate, DWLink.Sentence, DWLink.SourceId);
         state = ObjectState.Changed;
       }
 
       return state;
     }
 
-    public static void Update(this ITranslateQueryProvider repProvider, DictWordLink DWLink, string translation, string sentence, long sourceId)
+    public static void Update(this ITranslateQueryProvider translateProvider, DictWordLink DWLink, string translation, string sentence, long sourceId)
     {
       // The repetition date is set to the current time on every update.
       Translation dwlr = new Translation(DWLink, System.DateTime.Now)
@@ -92,7 +92,7 @@ namespace WordsBrowser.Extensions
         Sentence = sentence,
         SourceId = sourceId
       };
-      repProvider.Update(dwlr);
+      translateProvider.Update(dwlr);
     }
   }
 }

@@ -15,13 +15,13 @@ namespace WordsBrowser.Extensions
         {
             // Ordering by the tuple's second item fixes the view order; Join keeps outer order, so
             // the result follows this ordering, not the order of siteLinks.
-            var helperPlusORderedSupportedSiteLinks =
+            var orderedPluginSiteLinks =
                 supSiteLinksHelper.PluginSitelinkDictionary.OrderBy(kvp => kvp.Value.Item2);
             
             // Join drops plugin entries with no matching site link and site links with no plugin
             // entry; duplicate matches yield one view per pair.
             return
-                helperPlusORderedSupportedSiteLinks.Join(
+                orderedPluginSiteLinks.Join(
                     siteLinks,
                     pl => pl.Value.Item1,
                     sli => sli,

@@ -12,9 +12,9 @@ namespace WordsBrowser.Extensions
         public static Icon GetIconFromImage(this ToolStripItem tsmiImageProvider)
         {
             Icon icon = null;
-            var BItmImage = tsmiImageProvider.Image as Bitmap;
-            if (BItmImage != null)
-                icon = Icons.GetIconFromBitmap(BItmImage);
+            var bitmap = tsmiImageProvider.Image as Bitmap;
+            if (bitmap != null)
+                icon = Icons.GetIconFromBitmap(bitmap);
 
             return icon;
         }        

@@ -16,7 +16,7 @@ namespace WordsBrowser.Extensions {
         /// <summary>
         /// Creates and Sorts an array of tuples of sitelinks and images ordered by their rank in ascending order.
         /// </summary>
-        public static Tuple<SiteLink, Image>[] GetSortedImages2(
+        public static Tuple<SiteLink, Image>[] GetSortedImages(
             this IEnumerable<Tuple<SiteLink, int>> siteLinks, Dictionary<string, Image> dict, Func< IEnumerable<Tuple<SiteLink, int>>, Dictionary<string, Image>, IEnumerable<Tuple<SiteLink, int, Image>>> func
         ) {
             // The count sets the array size, so func must yield exactly this many items. Extra
@@ -26,14 +26,14 @@ namespace WordsBrowser.Extensions {
 
             var siteLinkImages = func(siteLinks, dict);
 
-            var linkedList = new Tuple<SiteLink, int, Image>[length];
+            var sortedLinkImages = new Tuple<SiteLink, int, Image>[length];
 
             int i = 0;
             foreach (var linkImage in siteLinkImages) {
-                InsertInSortedSiteLinkImageList(linkedList, i++, linkImage);
+                InsertInSortedSiteLinkImageList(sortedLinkImages, i++, linkImage);
             }
 
-            return linkedList.Select(sli => new Tuple<SiteLink, Image>(sli.Item1, sli.Item3)).ToArray();
+            return sortedLinkImages.Select(sli => new Tuple<SiteLink, Image>(sli.Item1, sli.Item3)).ToArray();
 
         }
 
@@ -47,16 +47,16 @@ namespace WordsBrowser.Extensions {
 
             var siteLinkImages = func(siteLinks);
 
-            var linkedList = new Tuple<SiteLink, int, Image>[length];
+            var sortedLinkImages = new Tuple<SiteLink, int, Image>[length];
 
             int i = 0;
             // Each item is inserted into the first i filled slots, so the array stays sorted by
             // rank after every step.
             foreach (var linkImage in siteLinkImages) {
-                InsertInSortedSiteLinkImageList(linkedList, i++, linkImage);
+                InsertInSortedSiteLinkImageList(sortedLinkImages, i++, linkImage);
             }
 
-            return linkedList.Select(sli => new Tuple<SiteLink, Image>(sli.Item1, sli.Item3)).ToArray();
+            return sortedLinkImages.Select(sli => new Tuple<SiteLink, Image>(sli.Item1, sli.Item3)).ToArray();
         }
 
         /// <summary>

@@ -67,7 +67,7 @@ namespace WordsBrowser.Parsing
           {
             var commonDllFile = System.IO.Path.Combine(_exePath, "WordsBrowser.Common.dll");
             var td = (TypesDiscoverer)pluginDomain.CreateInstanceFromAndUnwrap(commonDllFile, "WordsBrowser.Common.TypesDiscoverer");
-            _pluginsNameTypePathDictionary = td.GetAssemblyPatnTypeCollection(System.IO.Path.Combine(_exePath, "Plugins"));
+            _pluginsNameTypePathDictionary = td.GetAssemblyPathTypeCollection(System.IO.Path.Combine(_exePath, "Plugins"));
           }
           finally
           {

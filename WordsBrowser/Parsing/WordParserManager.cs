@@ -86,16 +86,16 @@ namespace WordsBrowser.Parsing
     public void AddParser(string parserName)
     {
       _wordParsersStorage.AddParser(parserName);
-      ResetParsersCash();
+      ResetParsersCache();
     }
 
     public void RemoveParser(string parserName)
     {
       _wordParsersStorage.RemoveParser(parserName);
-      ResetParsersCash();
+      ResetParsersCache();
     }
 
-    private void ResetParsersCash()
+    private void ResetParsersCache()
     {
       _lazyParsers = null;
     }

@@ -50,7 +50,7 @@ namespace WordsBrowser.Tests
                 strip.FirstTab.PerformClick();
                 Assert.Equal("http://example.org/a", CurrentBrowser(main).Url.ToString());
 
-                Ui.Field<ToolStripMenuItem>(tabs, "testToolStripMenuItem").PerformClick();
+                Ui.Field<ToolStripMenuItem>(tabs, "closeTabToolStripMenuItem").PerformClick();
                 Assert.Single(strip.Items.OfType<Tab>());
                 Assert.Equal("http://example.org/b", CurrentBrowser(main).Url.ToString());
 

@@ -95,7 +95,7 @@ namespace WordsBrowser.Tests
             Directory.CreateDirectory(folder);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Plugins", "WiktionaryParser.dll"), Path.Combine(folder, "WiktionaryParser.dll"));
             File.WriteAllText(Path.Combine(folder, "WiktionaryParser.dll.config"), "<configuration />");
-            var plugins = new TypesDiscoverer().GetAssemblyPatnTypeCollection(folder);
+            var plugins = new TypesDiscoverer().GetAssemblyPathTypeCollection(folder);
             Assert.Equal("WiktionaryParser.WiktionaryWordParser", plugins["Wiktionary"].Item1);
 
             var manager = new WordParserManager(new PluginWordParsersStorage(SettingsHelper.GetExePath()));
