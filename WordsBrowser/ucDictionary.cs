@@ -101,11 +101,11 @@ namespace WordsBrowser
         /// reach the continuation, so the grid keeps its old data and AfterInitSource is not
         /// raised.
         /// </summary>
-        public void RefreshDict(Task<List<DictWordLink>> sourcecTask)
+        public void RefreshDict(Task<List<DictWordLink>> sourceTask)
         {
             if(_uiScheduler == null)
                 _uiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
-            sourcecTask.ContinueWith( t =>
+            sourceTask.ContinueWith( t =>
                {
                    _source = t.Result;
                    IniSourceAndLayout();
