@@ -10,14 +10,12 @@ namespace WordsBrowser
         /// </summary>
         public static string GetCancelButtonText()
         {
-            var rm = Resources.ResourceManager;
-            return rm.GetString("btnCancelText");
+            return Resources.ResourceManager.GetString("btnCancelText");
         }
 
         public static string GetDeleteButtonText()
         {
-            var rm = Resources.ResourceManager;
-            return rm.GetString("btnDeleteText");
+            return Resources.ResourceManager.GetString("btnDeleteText");
         }
     }
 }

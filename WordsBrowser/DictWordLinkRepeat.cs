@@ -9,11 +9,9 @@ namespace WordsBrowser
             // Copies every property TypeDescriptor reports for the source onto this instance; a
             // read-only property would make SetValue throw.
             PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(dwl);
-            object value;
             foreach (PropertyDescriptor pd in pdc)
             {
-                value = pd.GetValue(dwl);
-                pd.SetValue(this, value);
+                pd.SetValue(this, pd.GetValue(dwl));
             }
         }
 

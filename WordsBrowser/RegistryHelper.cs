@@ -32,7 +32,7 @@ namespace WordsBrowser
                 IE_KEY + feature,
                 Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree))
       {
-        key.SetValue(appName, (UInt32)value, Microsoft.Win32.RegistryValueKind.DWord);
+        key.SetValue(appName, value, Microsoft.Win32.RegistryValueKind.DWord);
       }
     }
 

@@ -50,8 +50,7 @@ namespace WordsBrowser
         {
             // Materialised with ToList so each lookup runs once and a missing plugin throws here,
             // not later.
-            return _parserNames.Select(pln => new { pln, plnName = pln })
-                .Select(b => new Tuple<string, Tuple<SiteLink, int>>(b.plnName, GetSiteLinkByPluginName(b.pln)))
+            return _parserNames.Select(pln => new Tuple<string, Tuple<SiteLink, int>>(pln, GetSiteLinkByPluginName(pln)))
                 .ToList();
         }
 
@@ -116,11 +115,8 @@ namespace WordsBrowser
 
             // ToDictionary throws on a duplicate PluginName. New SiteLink objects are built, so
             // the extra fields are not carried over.
-            Dictionary<string, Tuple<SiteLink, int>> result =
-                siteLinks.ToDictionary(sl => sl.PluginName, sl => new Tuple<SiteLink, int>(
+            return siteLinks.ToDictionary(sl => sl.PluginName, sl => new Tuple<SiteLink, int>(
                     new SiteLink() { Name = sl.Name, Link = sl.Link }, sl.SortNumber));
-
-            return result;
         }
 
         private Tuple<SiteLink, int> GetSiteLinkByPluginName(string pluginName)

@@ -67,9 +67,7 @@ namespace WordsBrowser
         {
             return
                 (from pln in _parserNames
-                    select new {pln, plnName = pln}
-                    into b
-                    select new Tuple<string, Tuple<SiteLink, int>>(b.plnName, GetSiteLinkByPluginName(b.pln)))
+                    select new Tuple<string, Tuple<SiteLink, int>>(pln, GetSiteLinkByPluginName(pln)))
                     .ToList();
         }
         #endregion

@@ -20,11 +20,9 @@ namespace WordsBrowser
         /// </summary>
         public void FillDropDownItems(ToolStripDropDownItem tsdd, IEnumerable<T> items)
         {
-            ToolStripMenuItem tsmi;
             foreach (T item in items)
             {
-                tsmi = _menuProvider.MenuItemFiller().Invoke(item);
-                tsdd.DropDownItems.Add(tsmi);
+                tsdd.DropDownItems.Add(_menuProvider.MenuItemFiller().Invoke(item));
             }
         }
     }

@@ -369,7 +369,7 @@ namespace WordsBrowser
 
             if (sortedColumn != null)
             {
-                var coll = selGrid.DataGrid.Columns[sortedColumn.Name.ToString()];
+                var coll = selGrid.DataGrid.Columns[sortedColumn.Name];
                 selGrid.Sort(coll, direction);
             }
 
@@ -613,7 +613,7 @@ namespace WordsBrowser
             // The service deletes per period, so words are grouped by StartDate and each group is
             // deleted in its own period. A failure in one group is reported and the remaining
             // groups still run.
-            var grWords = words.GroupBy(dwl => dwl.StartDate).Select(grouping=> grouping);
+            var grWords = words.GroupBy(dwl => dwl.StartDate);
 
             PeriodWordLinks pWL;
             foreach (var pd in grWords)

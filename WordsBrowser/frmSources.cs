@@ -167,7 +167,7 @@ namespace WordsBrowser
                 // The grid's columns are rebuilt by IniSource, so the old column object is stale;
                 // the sort is re-applied by name to the matching new column, and the direction was
                 // read before the rebind because it is lost with it.
-                DataGridViewColumn newSortColumn = selGrid.DataGrid.Columns[sortedColumn.Name.ToString()];
+                DataGridViewColumn newSortColumn = selGrid.DataGrid.Columns[sortedColumn.Name];
                 selGrid.Sort(newSortColumn, direction);
             }
             IniLayout();
@@ -327,7 +327,7 @@ namespace WordsBrowser
         {
             // In whole-dictionary mode the checked rows can span several periods, so they are
             // grouped by StartDate and each period is deleted from separately.
-            var groups = selGrid.GetCheckedWords().GroupBy(dwl => dwl.StartDate).Select(grouping => grouping);
+            var groups = selGrid.GetCheckedWords().GroupBy(dwl => dwl.StartDate);
             PeriodWordLinks pwl;
             foreach (var group in groups)
             {

@@ -40,21 +40,14 @@ namespace WordsBrowser
         {
             control.BringToFront();
 
-            var tb = AddNewTab(control, text);
-
-            return tb;
+            return AddNewTab(control, text);
         }
 
         public Tab AddNewTab(Control content, string caption)
         {
-            TabStripPage NewTabPage = null;
+            var NewTabPage = new TabStripPage();
 
             var MyTab = new Tab();
-
-            if (NewTabPage == null)
-            {
-                NewTabPage = new TabStripPage();
-            }
 
             if (content != null)
             {
@@ -130,15 +123,11 @@ namespace WordsBrowser
 
         private void MainTabStrip_SelectedTabChanging(object sender, TabStripCancelEventArgs e)
         {
-            if (MainTabStrip.SelectedTab != null)
-            {
-                var oldpage = MainTabStrip.SelectedTab.TabStripPage;
-            }
             var newpage = e.Tab.TabStripPage;
 
             // FPreviousTab is set only when switching to the tab just added, so closing that tab
             // can return to where the user was.
-            if (newpage != null && !e.Cancel && !e.Cancel && e.Tab == FJustAddedTab)
+            if (newpage != null && !e.Cancel && e.Tab == FJustAddedTab)
 
                 FPreviousTab = MainTabStrip.SelectedTab;
         }
@@ -149,8 +138,6 @@ namespace WordsBrowser
 
             if (MainTabStrip.SelectedTab != null)
             {
-                var newpage = MainTabStrip.SelectedTab.TabStripPage;
-
                 // Any other selection forgets the previous tab, so closing a tab reached some
                 // other way doesn't jump back.
                 if (MainTabStrip.SelectedTab != FJustAddedTab)

@@ -21,8 +21,7 @@ namespace WordsBrowser.Common
 		{
 			// The id is the current ticks plus a random part kept below the bound. A negative
 			// random part is never reduced by the loop.
-			var longid = System.DateTime.Now.Ticks + this.GetLongFromGuid();
-			return longid;
+			return System.DateTime.Now.Ticks + this.GetLongFromGuid();
 		}
 		private long GetLongFromGuid()
 		{

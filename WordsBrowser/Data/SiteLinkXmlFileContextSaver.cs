@@ -55,8 +55,7 @@ namespace WordsBrowser.Data
                 var updSiteLinks = root.Elements("SiteLink")
                     .Join(updatedStoreItems, e => e.Element("Link").Value.Trim(), upd => upd.Link.Trim(),
                         (e, upd) => new { e=e, upd=upd })
-                    .GroupBy(b => b.e.Element("Link").Value.Trim(), b => b.e)
-                    .Select(grouping => grouping);
+                    .GroupBy(b => b.e.Element("Link").Value.Trim(), b => b.e);
 
                 foreach (SiteLink updSiteLink in updatedStoreItems)
                 {
@@ -84,7 +83,7 @@ namespace WordsBrowser.Data
 
             // The store is reset only after a successful save, so if the save throws, the pending
             // changes stay marked.
-            doc.Document.Save(_fileProvider.GetFullFileName());
+            doc.Save(_fileProvider.GetFullFileName());
             contextHolder.ResetStore();
             return true;
         }

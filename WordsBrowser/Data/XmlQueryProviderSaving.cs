@@ -68,17 +68,16 @@ namespace WordsBrowser.Data
         }
         protected Func<XElement, bool> GetDelete(DictWordLink dwl)
         {
-            var tmp = dwl;
             return (root) =>
             {
-                var dates = root.GetPeriodElement(tmp.StartDate);
+                var dates = root.GetPeriodElement(dwl.StartDate);
                 if (dates == null)
                 { 
                     return false; 
                 }
                 // Matches words by Id only inside the period for the link's start date. Only the
                 // first match is removed.
-                var word = dates.Elements("Word").Where(w => long.Parse(w.Element("Id").Value) == tmp.Id).FirstOrDefault();
+                var word = dates.Elements("Word").Where(w => long.Parse(w.Element("Id").Value) == dwl.Id).FirstOrDefault();
                 if (word != null)
                 {
                     word.Remove();

@@ -130,10 +130,9 @@ namespace WordsBrowser.Data
             XDocument xDocument = XDocument.Load(_fileProvider.GetFullFileName());
             XElement xRoot = xDocument.Root;
 
-            IEnumerable<Tuple<DateTime, long, short, DateTime>> result = null;
             // The repeat Date here is reset to midnight, unlike in GetAllNeedRepeatDateStartIds,
             // which keeps the time of day.
-            result =
+            var result =
                 from p in xRoot.Elements("Period")
                 from w in p.Elements("Word")
                 let dDll = new { e = p, w }
@@ -141,7 +140,7 @@ namespace WordsBrowser.Data
                 select new Tuple<DateTime, long, short, DateTime>(
                              DateTime.Parse(drsr.dll.e.Attribute("DateStart").Value).ResetToMidnight(),
                              long.Parse(drsr.dll.w.Element("Id").Value),
-                             (short)drsr.sr,
+                             drsr.sr,
                              DateTime.Parse(drsr.dll.w.Element("Date").Value).ResetToMidnight());
             return result;
         }

@@ -203,15 +203,12 @@ namespace WordsBrowser.Data
     /// <returns></returns>
     private XElement GetNewWordElement(Translation dwlr)
     {
-      XElement wordElement
-        = new XElement("Word",
+      return new XElement("Word",
           new XElement("Id", dwlr.Id),
           new XElement("TW", dwlr.TranslationWord),
           new XElement(SENTENCE, dwlr.Sentence),
           new XElement(SOURCE_ID, dwlr.SourceId),
           new XElement("Date", dwlr.Date.ToString()));
-
-      return wordElement;
     }
   }
 }

@@ -25,8 +25,7 @@ namespace WordsBrowser.Extensions
                 // Throws UriFormatException on a relative or malformed link, so links must be
                 // absolute URIs.
                 var host = new Uri(link).Host;
-                var imgKey = host;
-                if (!imgList.Images.ContainsKey(imgKey))
+                if (!imgList.Images.ContainsKey(host))
                 {
                     // Returns false on the second missing host; an empty sequence yields true.
                     if (errs == 1) return false;
@@ -52,7 +51,7 @@ namespace WordsBrowser.Extensions
 
         public static Image GetFavicon(this ImageList imgList, string uriString, Func<string, string, Image> valueFactory, string defImageKey)
         {
-            var key = new Uri(uriString).Host.ToString();
+            var key = new Uri(uriString).Host;
 
             // Ensures the host image exists before reading it, so the indexer below finds the key.
             imgList.AddImageIfNotExists(key, valueFactory, uriString, defImageKey);
@@ -61,7 +60,7 @@ namespace WordsBrowser.Extensions
 
         public static int GetFaviconIndex(this ImageList imgList, string uriString, Func<string, string, Image> valueFactory, string defImageKey)
         {
-            var key = new Uri(uriString).Host.ToString();
+            var key = new Uri(uriString).Host;
 
             imgList.AddImageIfNotExists(key, valueFactory, uriString, defImageKey);
             // Index matches the ImageList order, which ListView items rely on via ImageIndex.

@@ -21,7 +21,7 @@ namespace WordsBrowser.Extensions
             foreach (var tpl in siteLinkImagesHolder.SiteLinkImages)
             {
                 var url = new Uri(tpl.Item1.Link);
-                imgList.AddImageIfNotExists(url.Host.ToString(), tpl.Item2);
+                imgList.AddImageIfNotExists(url.Host, tpl.Item2);
             }
         } 
 

@@ -22,7 +22,7 @@ namespace WordsBrowser.Extensions
                 errRunAction();
                 // Flatten unwraps nested aggregate exceptions so each inner message appears on its
                 // own line.
-                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Cast<Exception>().Select(e2 => e2.Message).ToArray());
+                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Select(e2 => e2.Message).ToArray());
 
                 MsgBoxHelper.MsgErr(errMsg);
 
@@ -42,7 +42,7 @@ namespace WordsBrowser.Extensions
             task.ContinueWith(t =>
             {
                 errRunAction();
-                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Cast<Exception>().Select(e2 => e2.Message).ToArray());
+                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Select(e2 => e2.Message).ToArray());
 
                 MsgBoxHelper.MsgErr(errMsg);
 
@@ -60,7 +60,7 @@ namespace WordsBrowser.Extensions
             task.ContinueWith(t =>
             {
                 errRunAction();
-                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Cast<Exception>().Select(e2 => e2.Message).ToArray());
+                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Select(e2 => e2.Message).ToArray());
 
                 if (!onTop)
                     MsgBoxHelper.MsgErr(errMsg);
@@ -81,7 +81,7 @@ namespace WordsBrowser.Extensions
 
             task.ContinueWith(t =>
             {
-                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Cast<Exception>().Select(e => e.Message).ToArray());
+                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Select(e => e.Message).ToArray());
 
                 MsgBoxHelper.MsgErr(errMsg);
 
@@ -93,7 +93,7 @@ namespace WordsBrowser.Extensions
 
             task.ContinueWith(t =>
             {
-                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Cast<Exception>().Select(e => e.Message).ToArray());
+                var errMsg = string.Join(Environment.NewLine, t.Exception.Flatten().InnerExceptions.Select(e => e.Message).ToArray());
                 MsgBoxHelper.MsgErr(errMsg);
             }, System.Threading.CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, uiScheduler);
         }

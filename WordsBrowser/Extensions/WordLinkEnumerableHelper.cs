@@ -19,8 +19,7 @@ namespace WordsBrowser.Extensions
       {
         if (i <= ids.Count - 1)
         {
-          var id = ids[i];
-          wr.Id = id;
+          wr.Id = ids[i];
           i++;
         }
         else break;
