@@ -2,8 +2,6 @@ using AK.Data;
 using AK.IO;
 
 namespace WordsBrowser.Common
-    // === КЛАССЫ ===
-
 {
     /// <summary>
     /// Every unit of work from this factory shares the one context held by the base class and the
@@ -11,13 +9,9 @@ namespace WordsBrowser.Common
     /// </summary>
     internal class XmlFileUnitOfWorkFactory<T> : UnitOfWorkFactory<T> where T : class
     {
-        // === ПОЛЯ ===
-
         private readonly XmlFileCreator _fileCreator;
         private readonly IFileProvider _fileProvider;
         private readonly IContextSaver<T> _saver;
-
-        // === КОНСТРУКТОРЫ ===
 
         public XmlFileUnitOfWorkFactory(IContextHolder<T> context, IFileProvider fileProvider,
             XmlFileCreator fileCreator, IContextSaver<T> saver)
@@ -27,8 +21,6 @@ namespace WordsBrowser.Common
             _fileCreator = fileCreator;
             _saver = saver;
         }
-
-        // === МЕТОДЫ ===
 
         public override IUnitOfWork Create()
         {
