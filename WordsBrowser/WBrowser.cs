@@ -106,7 +106,7 @@ namespace WordsBrowser
             _ucDictionary.GetSource = () => _service.GetByDate(DateTime.Today).GetDictWordLinks(false);
             _ucDictionary.ClickDWLink += (s, e) => OpenInNewTab(e.DWLink.Link);
             _ucDictionary.AddToTraceable += (s, e) => AddToTraceable(e);
-            _tabs.AddToFavorits += (s, e) => AddToFavourites();
+            _tabs.AddToFavourites += (s, e) => AddToFavourites();
 
             Text = "WordsBrowser";
             Icon = Resources.Blackvariant_Shadow135_System_Dictionary;

@@ -37,7 +37,7 @@ namespace WordsBrowser
             this.btnShowSelWords = new System.Windows.Forms.Button();
             this.btnClose = new System.Windows.Forms.Button();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.cmbTracebleType = new System.Windows.Forms.ComboBox();
+            this.cmbTraceableType = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
             this.cmbHosts = new System.Windows.Forms.ComboBox();
             this.pnRepeatType = new System.Windows.Forms.Panel();
@@ -254,7 +254,7 @@ namespace WordsBrowser
             // 
             // panel1
             // 
-            this.panel1.Controls.Add(this.cmbTracebleType);
+            this.panel1.Controls.Add(this.cmbTraceableType);
             this.panel1.Controls.Add(this.label2);
             this.panel1.Controls.Add(this.cmbHosts);
             this.panel1.Controls.Add(this.pnRepeatType);
@@ -267,16 +267,16 @@ namespace WordsBrowser
             this.panel1.Size = new System.Drawing.Size(679, 37);
             this.panel1.TabIndex = 3;
             // 
-            // cmbTracebleType
+            // cmbTraceableType
             // 
-            this.cmbTracebleType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbTracebleType.FormattingEnabled = true;
-            this.cmbTracebleType.Location = new System.Drawing.Point(406, 6);
-            this.cmbTracebleType.Name = "cmbTracebleType";
-            this.cmbTracebleType.Size = new System.Drawing.Size(76, 22);
-            this.cmbTracebleType.TabIndex = 14;
-            this.cmbTracebleType.Visible = false;
-            this.cmbTracebleType.SelectedIndexChanged += new System.EventHandler(this.cmbTracebleType_SelectedIndexChanged);
+            this.cmbTraceableType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbTraceableType.FormattingEnabled = true;
+            this.cmbTraceableType.Location = new System.Drawing.Point(406, 6);
+            this.cmbTraceableType.Name = "cmbTraceableType";
+            this.cmbTraceableType.Size = new System.Drawing.Size(76, 22);
+            this.cmbTraceableType.TabIndex = 14;
+            this.cmbTraceableType.Visible = false;
+            this.cmbTraceableType.SelectedIndexChanged += new System.EventHandler(this.cmbTraceableType_SelectedIndexChanged);
             // 
             // label2
             // 
@@ -428,7 +428,7 @@ namespace WordsBrowser
         private WordsBrowser.Common.MenuButton btnFindOnSite;
         private System.Windows.Forms.ToolStrip toolStripDictFavorite;
         private System.Windows.Forms.ToolStripSplitButton toolStripSplitButtonDictFind;
-        private System.Windows.Forms.ComboBox cmbTracebleType;
+        private System.Windows.Forms.ComboBox cmbTraceableType;
         private System.Windows.Forms.Panel pnChangeSR;
         private System.Windows.Forms.Button btnChangeSR;
     }

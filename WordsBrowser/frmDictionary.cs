@@ -100,12 +100,12 @@ namespace WordsBrowser
             cmbRepeatType.SetComboTupleSource(EnumHelper.GetEnumDescriptionsSource<RepeatWordsOrderType>());
             cmbRepeatType.SelectedValue = RepeatWordsOrderType.All;
 
-            cmbTracebleType.SetComboTupleSource(EnumHelper.GetEnumDescriptionsSource<SpacedReps>()
+            cmbTraceableType.SetComboTupleSource(EnumHelper.GetEnumDescriptionsSource<SpacedReps>()
                 .Where(tpl => tpl.Item1 != SpacedReps.NotSet)
                 .Select(tpl => new Tuple<short, string>((short)tpl.Item1, tpl.Item2)), "Все");
             // The "Все" entry is the no-filter choice, so level 0 means every tracked level;
             // NotSet is left out of the list so it can't be picked as a filter.
-            cmbTracebleType.SelectedValue = (short)0;
+            cmbTraceableType.SelectedValue = (short)0;
 
             // The order matters: the host list is built from _source, and the grid filters that
             // same source, so RefreshSource has to run first.
@@ -383,7 +383,7 @@ namespace WordsBrowser
         private List<DictWordLink> GetGridFilteredSource()
         {
             var host = cmbHosts.SelectedIndex > 0 ? (string)cmbHosts.SelectedItem : null;
-            var level = cmbTracebleType.GetSelectedValue<short>();
+            var level = cmbTraceableType.GetSelectedValue<short>();
             return _source.Where(dwl => host == null || new Uri(dwl.Link).Host == host)
                 .Where(dwl => level == 0 || (short)dwl.SR == level)
                 .ToList();
@@ -719,8 +719,8 @@ namespace WordsBrowser
             RefreshGrid();
             SetPanelEnabled(this.selGrid.GetCountSel() > 0);
 
-            cmbTracebleType.Visible = TraceableChoice();
-            cmbTracebleType.SetSelectedValue((short)0);
+            cmbTraceableType.Visible = TraceableChoice();
+            cmbTraceableType.SetSelectedValue((short)0);
         }
 
         private void SetPanelEnabled(bool enabled)
@@ -823,7 +823,7 @@ namespace WordsBrowser
             RefreshGrid();
         }
 
-        private void cmbTracebleType_SelectedIndexChanged(object sender, EventArgs e)
+        private void cmbTraceableType_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (_loading) return;
 

@@ -23,7 +23,7 @@ namespace WordsBrowser
 
         public event EventHandler Closed;
 
-        public event EventHandler AddToFavorits;
+        public event EventHandler AddToFavourites;
 
         Tab FJustAddedTab;
         Tab FPreviousTab;
@@ -100,10 +100,10 @@ namespace WordsBrowser
                 SelectedChanged(this, e);
         }
 
-        protected void OnAddToFavorits(EventArgs e)
+        protected void OnAddToFavourites(EventArgs e)
         {
-            if (AddToFavorits != null)
-                AddToFavorits(this, e);
+            if (AddToFavourites != null)
+                AddToFavourites(this, e);
         }
 
         protected void OnClosed(EventArgs e)
@@ -235,7 +235,7 @@ namespace WordsBrowser
         {
             #region
 
-            OnAddToFavorits(EventArgs.Empty);
+            OnAddToFavourites(EventArgs.Empty);
 
             #endregion
         }

@@ -22,10 +22,10 @@ namespace WordsBrowser.Models
     /// query runs on each enumeration, and a link matched by several sample entries comes back once
     /// per match.
     /// </summary>
-    public IEnumerable<WordLink> FilterWordLinks(IEnumerable<WordLink> samlpleWls)
+    public IEnumerable<WordLink> FilterWordLinks(IEnumerable<WordLink> sampleWls)
     {
       var filteredWls = from wl in WordLinks
-                        join swl in samlpleWls on new { wl.Word, wl.Link, wl.Id } equals new { swl.Word, swl.Link, swl.Id}
+                        join swl in sampleWls on new { wl.Word, wl.Link, wl.Id } equals new { swl.Word, swl.Link, swl.Id}
                         select wl;
       return filteredWls;
     }

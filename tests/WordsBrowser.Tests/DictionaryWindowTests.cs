@@ -76,7 +76,7 @@ namespace WordsBrowser.Tests
 
                 mode.SelectedValue = RepeatWordsOrderType.Traceable;
                 Assert.Equal(new[] { "apple", "pear" }, Words(frm));
-                Ui.Field<ComboBox>(frm, "cmbTracebleType").SelectedValue = (short)3;
+                Ui.Field<ComboBox>(frm, "cmbTraceableType").SelectedValue = (short)3;
                 Assert.Equal(new[] { "pear" }, Words(frm));
 
                 mode.SelectedValue = RepeatWordsOrderType.All;
@@ -99,7 +99,7 @@ namespace WordsBrowser.Tests
                 Seed.Dictionary();
                 var frm = Open<frmDictionary>(Ui.NewMainWindow(out _), 0);
                 var mode = Ui.Field<ComboBox>(frm, "cmbRepeatType");
-                var level = Ui.Field<ComboBox>(frm, "cmbTracebleType");
+                var level = Ui.Field<ComboBox>(frm, "cmbTraceableType");
                 Func<object[]> levels = () => Grid(frm).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["SR"].FormattedValue).ToArray();
 
                 Ui.PressKey(mode, Keys.Down);
