@@ -121,9 +121,9 @@ namespace WordsBrowser.Common
         {
             
             EditTraceableResult result = null;
-            if (InitObject.SR != 0)
+            if (InitObject.SR != SpacedReps.NotSet)
             {
-                if (DWLink.SR == 0)
+                if (DWLink.SR == SpacedReps.NotSet)
                 {
                     repProvider.Delete(DWLink);
                     result = new EditTraceableResult() { DWLink = DWLink, State = ObjectState.Deleted };
@@ -161,7 +161,7 @@ namespace WordsBrowser.Common
             // because that view lists only traced words.
             if (frmDict.CurRepeatType == RepeatWordsOrderType.Traceable)
             {
-                if (DWLink.SR == 0)
+                if (DWLink.SR == SpacedReps.NotSet)
                 {
                     repProvider.Delete(DWLink);
                     frmDict.Source.Remove(DWLink);
@@ -174,7 +174,7 @@ namespace WordsBrowser.Common
             }
             else
             {
-                if (InitObject.SR == 0)
+                if (InitObject.SR == SpacedReps.NotSet)
                 {
                     var tracing = new RepeatsTracing(service
                         , repProvider);
@@ -188,7 +188,7 @@ namespace WordsBrowser.Common
                 }
                 else
                 {
-                    if (DWLink.SR == 0)
+                    if (DWLink.SR == SpacedReps.NotSet)
                     {
                         repProvider.Delete(DWLink);
                     }

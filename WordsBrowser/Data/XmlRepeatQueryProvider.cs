@@ -113,9 +113,9 @@ namespace WordsBrowser.Data
                 let dDll = new { e = p, w }
                 let dr = new { dll = dDll, dateRepeat = DateTime.Parse(dDll.w.Element("Date").Value) }
                 let drsr = new { dr = dr, sr = (dr.dll.w.Element("SR") == null ? Convert.ToInt16(0) : short.Parse(dr.dll.w.Element("SR").Value)) }
-                where drsr.sr == 1 ||
-                      (filterDate.Subtract(dr.dateRepeat).TotalDays >= intervals[2] && drsr.sr == 2) ||
-                      (filterDate.Subtract(dr.dateRepeat).TotalDays >= intervals[3] && drsr.sr == 3)
+                where drsr.sr == (short)SpacedReps.Hard ||
+                      (filterDate.Subtract(dr.dateRepeat).TotalDays >= intervals[2] && drsr.sr == (short)SpacedReps.Good) ||
+                      (filterDate.Subtract(dr.dateRepeat).TotalDays >= intervals[3] && drsr.sr == (short)SpacedReps.Easy)
                 select new Tuple<DateTime, long, short, DateTime>(
                              DateTime.Parse(drsr.dr.dll.e.Attribute("DateStart").Value).ResetToMidnight(),
                              long.Parse(drsr.dr.dll.w.Element("Id").Value),

@@ -72,9 +72,9 @@ namespace WordsBrowser.Extensions
             EditTraceableResult result = null;
             // SR 0 means untracked: tracked to 0 deletes, tracked to nonzero updates, untracked
             // becomes an add.
-            if (InitObject.SR != 0)
+            if (InitObject.SR != SpacedReps.NotSet)
             {
-                if (DWLink.SR == 0)
+                if (DWLink.SR == SpacedReps.NotSet)
                 {
                     repProvider.Delete(DWLink);
                     result = new EditTraceableResult { DWLink = DWLink, State = ObjectState.Deleted };
